@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class AppleRefferencePoint : MonoBehaviour 
+{
+	
+	public Transform[] _appleRefferencePoint;
+	
+	public static void moveApple(GameObject o1, Vector3 startPostion, Vector3 endPostion, float time , _EaseType easeType = _EaseType.linear)
+	{
+		Animations.Move(o1,startPostion,endPostion,time,0,_EaseType.linear,0, false, false);
+	}
+	
+	private void Start () 
+	{
+		
+	}
+	
+	private void Update () {
+	
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TransparentScreen : GUIItemsManager 
+{
+	// Use this for initialization
+	void Start () 
+	{
+		Init ();
+	}
+}
