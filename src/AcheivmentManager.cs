@@ -135,5 +135,6 @@ public class AcheivmentManager : MonoBehaviour {
 		{
 			pIndex += 10;
 		}
+		Instantiate(_AchievementUI[pIndex]);
 	}
 }

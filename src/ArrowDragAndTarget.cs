@@ -20,7 +20,7 @@ public class ArrowDragAndTarget : MonoBehaviour {
 	protected Transform mArrow;
 	
 	//Variable to store input handler reference
-	public InputHandler _inputHandler;
+	public InputCont _inputHandler;
 	
 	//Variable to store bow body reference.
 	public Transform _lookAtPivotPoint;
@@ -66,11 +66,11 @@ public class ArrowDragAndTarget : MonoBehaviour {
 	public Transform _resetLookAtInitPointPosition;
 	
 	//Force Bar Progress Displacing Variables.
-	private float mMaxForceBarWidth = 0;
+	protected float mMaxForceBarWidth = 0;
 	/// <summary>
 	/// Bar widths run from -74 at no pull to 0 at full pull, in 480x320 reference pixels.
 	/// </summary>
-	private float mMinForceBarWidth = -74;
+	protected float mMinForceBarWidth = -74;
 	private float mWidthFactor;
 	private float mHeightFactor;
 	
@@ -393,7 +393,7 @@ public class ArrowDragAndTarget : MonoBehaviour {
 	}
 	
 	//To calculate arrow speed on the basis of the string draw.
-	private float GetArrowSpeed(float mMaxSpeed,float mMinSpeed,float mMinDistance,float mMaxDistance,float mCurrentDistance)
+	protected float GetArrowSpeed(float mMaxSpeed,float mMinSpeed,float mMinDistance,float mMaxDistance,float mCurrentDistance)
 	{
 		//To store string distance ration of change in speed to point change in distance
 		float mAlpha = (mMaxSpeed - mMinSpeed)/(mMinDistance - mMaxDistance);
@@ -406,7 +406,7 @@ public class ArrowDragAndTarget : MonoBehaviour {
 	}
 	
 	//To Calculate Force Bar Width According To Strign Pull.
-	private void GetProgressBarWidth(float mMaxWidth,float mMinWidth,float mMinDistance,float mMaxDistance,float mCurrentDistance)
+	protected void GetProgressBarWidth(float mMaxWidth,float mMinWidth,float mMinDistance,float mMaxDistance,float mCurrentDistance)
 	{
 		//To store the current progree bar width.
 		float mfCurWidth;

@@ -106,10 +106,12 @@ public class GameStatus : MonoBehaviour {
 				}
 				if(_conjugativeShot == true)
 				{
-					// Windows of _targetApple consecutive shots start at
-					// 0.._arrowLimit-_targetApple. Limit 5 and target 3 give starts 0, 1, 2 and
-					// reach index 4, so _conjugativeShotCount needs _arrowLimit entries.
-					for(int i=0;i <= _arrowLimit - _targetApple;i++)
+					// Any window of _targetApple consecutive hits completes the level: a window
+					// stops at its first miss and the search at the first full window. Windows
+					// start at 0.._arrowLimit-_targetApple. Limit 5 and target 3 give starts 0, 1, 2
+					// and reach index 4, so _conjugativeShotCount needs _arrowLimit entries.
+					_conjugativeShotFinished = false;
+					for(int i=0;i <= _arrowLimit - _targetApple && !_conjugativeShotFinished;i++)
 					{
 						for(int j=i;j < i+_targetApple;j++)
 						{
@@ -120,6 +122,7 @@ public class GameStatus : MonoBehaviour {
 							else 
 							{
 								_conjugativeShotFinished = false;
+								break;
 							}
 						}
 					}

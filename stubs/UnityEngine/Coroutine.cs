@@ -1,0 +1,18 @@
+// Part of the UnityEngine stand-in for the engine that can't be had here: a running coroutine.
+using System.Collections;
+
+namespace UnityEngine
+{
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal IEnumerator mRoutine;
+		internal MonoBehaviour mOwner;
+		internal string mName;
+		internal bool mDone;
+		internal int mFrame;
+		internal float mWaitUntil;
+		internal Coroutine mWaitFor;
+
+		internal bool Ready { get { return Time.frameCount > mFrame && Time.time >= mWaitUntil && (mWaitFor == null || mWaitFor.mDone); } }
+	}
+}

@@ -1,0 +1,146 @@
+// Part of the UnityEngine stand-in for the engine that can't be had here: the base of engine objects.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+
+namespace UnityEngine
+{
+	public class Object
+	{
+		internal bool mDestroyed;
+		string mName = "";
+
+		public virtual string name { get { return mName; } set { mName = value; } }
+
+		public override string ToString() { return name + " (" + GetType().Name + ")"; }
+		public override bool Equals(object o) { return this == (o as Object); }
+		public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
+
+		static bool Dead(Object o) { return (object)o == null || o.mDestroyed; }
+		public static implicit operator bool(Object o) { return !Dead(o); }
+		public static bool operator ==(Object a, Object b)
+		{
+			bool da = Dead(a), db = Dead(b);
+			return da || db ? da && db : ReferenceEquals(a, b);
+		}
+		public static bool operator !=(Object a, Object b) { return !(a == b); }
+
+		public static Object Instantiate(Object original) { return Clone(original, null, Quaternion.identity); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
+
+		public static void Destroy(Object obj) { Destroy(obj, 0f); }
+		public static void Destroy(Object obj, float t) { if (obj) World.Destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
+		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
+		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
+
+		public static Object FindObjectOfType(Type type)
+		{
+			foreach (GameObject go in World.Objects)
+				if (!go.mDestroyed && go.activeInHierarchy)
+					foreach (Component c in go.mComponents)
+						if (!c.mDestroyed && type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+
+		// Deep copy: a GameObject tree with references inside the tree re-pointed at the copies; other objects field by field.
+		static Object Clone(Object original, Vector3? position, Quaternion rotation)
+		{
+			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
+			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			Component comp = original as Component;
+			GameObject go = comp != null ? comp.gameObject : original as GameObject;
+			if (go == null)
+			{
+				Object o = (Object)original.MemberwiseClone();
+				map[original] = o;
+				CopyFields(original, o, original.GetType(), map);
+				o.name = original.name + "(Clone)";
+				return o;
+			}
+			var copies = new List<GameObject>();
+			GameObject root = CopyTree(go, null, map, copies);
+			foreach (GameObject g in copies)
+			{
+				GameObject src = (GameObject)map[g];
+				for (int i = 1; i < src.mComponents.Count; i++)
+				{
+					Component s = src.mComponents[i], c = g.mComponents[i];
+					CopyFields(s, c, s.GetType(), map);
+				}
+			}
+			foreach (GameObject g in copies) map.Remove(g);
+			root.name = go.name + "(Clone)";
+			root.transform.position = position ?? go.transform.position;
+			root.transform.rotation = position.HasValue ? rotation : go.transform.rotation;
+			World.Activate(copies);
+			return comp != null ? (Object)map[comp] : root;
+		}
+
+		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map, List<GameObject> copies)
+		{
+			var g = new GameObject(src.name, false);
+			map[src] = g; map[g] = src;
+			copies.Add(g);
+			g.tag = src.tag; g.layer = src.layer; g.mActiveSelf = src.mActiveSelf;
+			Transform st = src.transform, t = g.transform;
+			map[st] = t;
+			t.mLocalPosition = st.mLocalPosition; t.mLocalRotation = st.mLocalRotation; t.mLocalScale = st.mLocalScale;
+			if (parent != null) { t.mParent = parent; parent.mChildren.Add(t); }
+			for (int i = 1; i < src.mComponents.Count; i++)
+			{
+				Component s = src.mComponents[i];
+				var c = (Component)RuntimeHelpers.GetUninitializedObject(s.GetType());
+				c.mGameObject = g;
+				if (s is Behaviour sb) ((Behaviour)c).mEnabled = sb.mEnabled;
+				g.mComponents.Add(c);
+				map[s] = c;
+			}
+			foreach (Transform ch in st.mChildren) CopyTree(ch.gameObject, t, map, copies);
+			return g;
+		}
+
+		static readonly HashSet<Type> sEngineBases = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
+
+		static void CopyFields(object src, object dst, Type type, Dictionary<object, object> map)
+		{
+			for (; type != null && !sEngineBases.Contains(type) && type != typeof(object); type = type.BaseType)
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					f.SetValue(dst, CopyValue(f.GetValue(src), map));
+		}
+
+		static object CopyValue(object v, Dictionary<object, object> map)
+		{
+			if (v == null || v is string || v.GetType().IsValueType || v is Delegate) return v;
+			object done;
+			if (map.TryGetValue(v, out done)) return done;
+			if (v is Object) return v;
+			Type t = v.GetType();
+			if (v is Array a)
+			{
+				Array n = (Array)a.Clone();
+				map[v] = n;
+				if (!t.GetElementType().IsValueType)
+					for (int i = 0; i < n.Length; i++) n.SetValue(CopyValue(a.GetValue(i), map), i);
+				return n;
+			}
+			if (v is IList l && t.IsGenericType)
+			{
+				var n = (IList)Activator.CreateInstance(t);
+				map[v] = n;
+				foreach (object e in l) n.Add(CopyValue(e, map));
+				return n;
+			}
+			if ((t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly != typeof(object).Assembly)
+			{
+				object n = RuntimeHelpers.GetUninitializedObject(t);
+				map[v] = n;
+				CopyFields(v, n, t, map);
+				return n;
+			}
+			return v;
+		}
+	}
+}

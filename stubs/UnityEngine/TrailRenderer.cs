@@ -1,0 +1,10 @@
+// Part of the UnityEngine stand-in for the engine that can't be had here: a trail behind a moving object (not drawn).
+namespace UnityEngine
+{
+	public class TrailRenderer : Renderer
+	{
+		public float time { get; set; } = 5f;
+		public float startWidth { get; set; } = 1f;
+		public float endWidth { get; set; } = 1f;
+	}
+}
