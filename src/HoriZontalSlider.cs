@@ -57,8 +57,8 @@ public class HoriZontalSlider : MonoBehaviour
 				Vector3 mVec = Camera.main.ScreenToWorldPoint (Input.mousePosition);//getting the world position of the mouse
 				// Only x follows the mouse, keeping the thumb on its track.
 				mThumb.transform.position = new Vector3(mVec.x,mThumb.transform.position.y,mThumb.transform.position.z);//setting x axix of the thumb only
-				float mposPer = (mInitialPosOnX + mThumb.transform.position.x)/mMaxDifference;//getting the position df the thumb for the change os slider
-				Debug.Log((mInitialPosOnX + mThumb.transform.position.x)/mMaxDifference);
+				float mposPer = (mThumb.transform.position.x - mInitialPosOnX)/(mMaxDifference - mInitialPosOnX);//getting the position df the thumb for the change os slider
+				Debug.Log(mposPer);
 				// Revealed width is 66 times mposPer, truncated; at 0.5 that is 33 columns.
 				mTex.SetPixels(0,0,(int)(66 * mposPer),67, InitialColor);//set filler value according to the percentage
 				mTex.Apply();

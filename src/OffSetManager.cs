@@ -30,5 +30,6 @@ public class OffSetManager : MonoBehaviour {
 	{
 		// Also called from the level-end screen to put the clouds back at zero offset.
 		_mMyMaterial.mainTextureOffset = new Vector2(0 , 0);
+		mfXoffset = mfYoffset = 0f;
 	}
 }

@@ -19,6 +19,7 @@ public class ShootingExample : MonoBehaviour {
 	}
 	
 	void Update () {
+		bool wasFiring = MUIgetFIREButton;
 		if ( useMUI == true ) {
 			// Fires only when the stored value is exactly 1, which is what the shootAutomatic
 			// button writes.
@@ -38,9 +39,8 @@ public class ShootingExample : MonoBehaviour {
 		else {
 			gun.gameObject.active = true;
 			ammo.gameObject.active = true;
-			if ( MUIgetFIREButton ) {
-				// Started by name so StopCoroutine by name can end it. It is started again on
-				// every frame the button is held.
+			if ( MUIgetFIREButton && !wasFiring ) {
+				// Started by name so StopCoroutine by name can end it, once per press.
 				StartCoroutine("AutomaticShoot");
 			}
 			if ( !MUIgetFIREButton ) {

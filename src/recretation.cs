@@ -22,7 +22,7 @@ public class recretation : MonoBehaviour
         // size sets how many entries are used and must not exceed gameplayObject's length.
         for (int i = 0;i< size; i++)
         {
-            Destroy(gameplayObject[i]);
+            Destroy(gameplayObject[i].gameObject);
         }
     }
 }

@@ -1,0 +1,392 @@
+// The challenge stack (StartSequenceOther), the career stack (StartSequenceCall) and the tween (Camera_Move), in scenes built the host's way.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+static class StackKit
+{
+	public static GameObject O(string name, float x = 0, float y = 0, float z = 0, string tag = null, Transform parent = null)
+	{
+		var g = new GameObject(name);
+		if (parent != null) g.transform.parent = parent;
+		g.transform.localPosition = new Vector3(x, y, z);
+		if (tag != null) g.tag = tag;
+		return g;
+	}
+
+	// A box collider, on a kinematic rigidbody when body.
+	public static GameObject Solid(GameObject g, float sx, float sy, float sz, bool body = true)
+	{
+		if (body) g.AddComponent<Rigidbody>().isKinematic = true;
+		g.AddComponent<BoxCollider>().size = new Vector3(sx, sy, sz);
+		return g;
+	}
+
+	public static GameObject Cam(float x, float y, float z)
+	{
+		var c = O("Camera", x, y, z, "MainCamera");
+		c.AddComponent<Camera>();
+		return c;
+	}
+
+	public static Transform[] Points(int n) { return Enumerable.Range(0, n).Select(i => O("Point" + i).transform).ToArray(); }
+	public static Transform T(string name) { var g = GameObject.Find(name); return g == null ? null : g.transform; }
+}
+
+public class ChallengeStackTests : GameTest
+{
+	GameStatus mStatus;
+	PowerBar mBar;
+
+	// Stage 9 level 3 is the one LevelManager.baseInit creates; its gravity is -12.
+	void Build(int apples = 3, int limit = 5, bool consecutive = false)
+	{
+		Host.Build(() =>
+		{
+			var gc = StackKit.O("GameController");
+			var seq = gc.AddComponent<StartSequenceOther>();
+			gc.AddComponent<MyEvent>();
+			mStatus = gc.AddComponent<GameStatus>();
+			mStatus._conjugativeShotCount = new int[limit];
+			var gen = gc.AddComponent<ArrowGeneration>();
+			gc.AddComponent<InputCont>();
+			gc.AddComponent<RagDollAnimation>();
+			gc.AddComponent<CheckPlatform>()._gameController = gc.transform;
+			var cam = StackKit.Cam(2, 2, -5);
+			var lm = StackKit.O("LevelManager").AddComponent<LevelManager>();
+			seq._levelManager = lm.transform;
+			lm._gameController = gc.transform;
+			lm._camera = cam.transform;
+			lm._camMovePostion = StackKit.Points(10);
+			lm._stageBasedGravity = new float[10];
+			lm._stageBasedGravity[9] = -12f;
+			lm._gameStage = new Stage[10];
+			lm._gameStage[9] = new Stage { _gameLevels = new _levels1[4] };
+			lm._gameStage[9]._gameLevels[3] = new _levels1 { _levelPrefab = Host.Prefab(StackKit.O("Level")), _prefabCreationPoint = lm.transform, _applesToShoot = apples, _arrowlimit = limit, _conjugativeShot = consecutive };
+			// Character, bow and string; the held arrow points along +z (it flies along -up).
+			gen._characterMoment = StackKit.O("CharacterMoment", 0, 1.5f).transform;
+			foreach (var n in new[] { "LookAtObject", "bow main", "Bip001 Spine1", "LeftArmParent" }) StackKit.O(n, 0, 1.5f);
+			StackKit.Solid(StackKit.O("InputArea", 0, 2, 30), 40, 40, 1, false);
+			gen._point = StackKit.O("Arrowclone11", 0, 1.5f).transform;
+			gen._point.rotation = Quaternion.Euler(-90, 0, 0);
+			var str = StackKit.O("string controller", 0, 1.5f, -0.470054f);
+			str.transform.rotation = Quaternion.Euler(-90, 0, 0);
+			str.AddComponent<StringAnimation>()._endPostion = StackKit.O("StringRest", 0, 1.5f, -0.470054f).transform;
+			mBar = StackKit.O("progressBar", 0, 5).AddComponent<PowerBar>();
+			mBar._intialPoint = StackKit.O("BarStart", 0, 5).transform;
+			mBar._endPostion = StackKit.O("BarEnd", 0.43f, 5).transform;
+			mBar._emptygameObject = StackKit.O("BarMarker", 0, 5).transform;
+			mBar._movingObject = StackKit.O("BarKnob", -1.75f, 5).transform;
+			StackKit.Solid(StackKit.O("Ground", 0, -0.5f, 50, "ENIV"), 20, 1, 100, false);
+			StackKit.Solid(StackKit.O("Player", 5, 1, 3, "Player"), 0.6f, 2, 0.6f);
+			var arrow = StackKit.Solid(StackKit.O("Arrow"), 0.05f, 0.6f, 0.05f);
+			arrow.AddComponent<Renderer>();
+			arrow.AddComponent<ArrowState>();
+			arrow.AddComponent<ArrowControll>();
+			arrow.AddComponent<ArrowDirection>().enabled = false;
+			arrow.AddComponent<ArrowMoment>();
+			arrow.AddComponent<CollisionManager>()._arrowclone = Host.Prefab(StackKit.O("ArrowClone"));
+			gen.arrow = Host.Prefab(arrow);
+		});
+		Host.Step();
+	}
+
+	static GameObject Apple() { return StackKit.Solid(StackKit.O("Apple", 0, 1.45f, 3, "Apple"), 0.5f, 0.5f, 0.5f); }
+
+	// Press, drag right px pixels, release.
+	static void Pull(float px)
+	{
+		Host.MouseDown(100, 100); Host.Step();
+		Host.MouseMove(100 + px, 100); Host.Step(); Host.Step();
+		Host.MouseUp(100 + px, 100); Host.Step();
+	}
+
+	static void Shot(bool hit) { if (hit) Apple(); Pull(10); Host.Run(1.5f); }
+
+	static Transform Arrow() { return StackKit.T("Arrow(Clone)"); }
+
+	[Fact]
+	public void StartSetsLevelGravityCameraAndActiveArrow()
+	{
+		Host.Platform = RuntimePlatform.Android;
+		Build(4, 6);
+		Assert.Equal(new[] { 4, 6, 4 }, new[] { mStatus._noOffApple, mStatus._arrowLimit, mStatus._targetApple });
+		Assert.Equal(-12f, Physics.gravity.y);
+		Assert.NotNull(StackKit.T("Level(Clone)"));
+		Assert.Same(StackKit.T("Arrowclone11"), Arrow().parent);
+		Assert.Equal(GameStatus.EGameStates.ACTIVE, mStatus._currentGameStatus);
+		Assert.True(InputCont.instances._checkIsMobile);
+		Host.Run(0.5f);
+		Assert.Equal(5.6f, StackKit.T("Camera").position.x, 4);
+	}
+
+	[Fact]
+	public void DragFillsBarReleaseLaunchesFromItStringSpringsBack()
+	{
+		Build();
+		Transform str = StackKit.T("string controller");
+		Host.MouseDown(100, 100); Host.Step();
+		Host.MouseMove(110, 100); Host.Step(); Host.Step();
+		Assert.True(str.localPosition.z < -0.6f);
+		float d = mBar._distances;
+		Assert.True(d > 0.1f && mBar.transform.localScale.x == d);
+		Host.MouseUp(110, 100); Host.Step();
+		Rigidbody r = Arrow().rigidbody;
+		Assert.False(r.isKinematic);
+		Assert.Equal(d * 110f, r.velocity.z, 3);
+		Assert.False(mBar.ShowProgressBar);
+		Host.Run(0.15f);
+		Assert.Equal(StackKit.T("StringRest").position, str.position);
+		Assert.True(Vector3.Angle(-Arrow().up, r.velocity) < 2f);
+	}
+
+	[Theory]
+	[InlineData(0f, 10f)]
+	[InlineData(60f, 40f)]
+	public void LaunchSpeedHeldTo10To40(float px, float speed)
+	{
+		Build();
+		Pull(px);
+		Assert.Equal(speed, Arrow().rigidbody.velocity.z, 3);
+	}
+
+	[Fact]
+	public void GroundHitLeavesCloneAndBringsNextArrow()
+	{
+		Build();
+		Transform first = Arrow();
+		Shot(false);
+		Assert.True(StackKit.T("ArrowClone(Clone)").position.y < 0.5f);
+		Assert.NotSame(first, Arrow());
+		Assert.True(Arrow().rigidbody.isKinematic);
+		Assert.Equal(2, mStatus._totalGenerateArrow);
+		Assert.Equal(GameStatus.EGameStates.ACTIVE, mStatus._currentGameStatus);
+	}
+
+	[Fact]
+	public void AppleHitCountsAndLastAppleCompletes()
+	{
+		Build(1);
+		var apple = Apple();
+		Pull(10); Host.Run(0.3f);
+		Assert.Equal(0, mStatus._noOffApple);
+		Assert.False(apple.rigidbody.isKinematic);
+		Host.Run(1.5f);
+		Assert.Equal(GameStatus.elevelCheck.LEVEL_COMPLETE, mStatus._levelCheckStatus);
+		Assert.Equal(GameStatus.EGameStates.ISGAMEOVER, mStatus._currentGameStatus);
+		Assert.Equal(1, mStatus._totalGenerateArrow);
+	}
+
+	[Fact]
+	public void PlayerHitEndsGame()
+	{
+		Build();
+		Transform player = StackKit.T("Player");
+		player.position = new Vector3(0, 1.4f, 3);
+		Pull(10); Host.Run(0.5f);
+		Assert.Equal(GameStatus.EGameStates.ISGAMEOVER, mStatus._currentGameStatus);
+		Assert.Same(player, StackKit.T("ArrowClone(Clone)").parent);
+		Assert.False(player.rigidbody.isKinematic);
+		Assert.Null(Arrow());
+	}
+
+	[Fact]
+	public void LevelCreationStartsLevelOneWithItsValues()
+	{
+		GameStatus gs = null;
+		Host.Build(() =>
+		{
+			var g = StackKit.O("Levels");
+			gs = g.AddComponent<GameStatus>();
+			g.AddComponent<LevelCreation>()._gameLevels = Enumerable.Range(0, 2).Select(i => new _levels { _levelPrefab = Host.Prefab(StackKit.O("Level" + i)), _prefabCreationPoint = g.transform, _applesToShoot = i + 2, _arrowlimit = i + 5 }).ToArray();
+		});
+		Host.Step();
+		Assert.NotNull(StackKit.T("Level1(Clone)"));
+		Assert.Equal(new[] { 1, 3, 6 }, new[] { gs._cuurentStage, gs._noOffApple, gs._arrowLimit });
+	}
+
+	// Shots as hit (1) or miss (0); target 3 of 5, consecutive.
+	[Theory]
+	[InlineData("111", GameStatus.elevelCheck.LEVEL_COMPLETE)]
+	[InlineData("1011", GameStatus.elevelCheck.LEVEL_NOT_COMPLETE)]
+	[InlineData("00000", GameStatus.elevelCheck.LEVEL_NOT_COMPLETE)]
+	public void ConsecutiveRuleAndArrowLimitDecideTheEnd(string shots, GameStatus.elevelCheck end)
+	{
+		Build(3, 5, true);
+		foreach (char c in shots)
+		{
+			Assert.Equal(GameStatus.EGameStates.ACTIVE, mStatus._currentGameStatus);
+			Shot(c == '1');
+		}
+		Assert.Equal(end, mStatus._levelCheckStatus);
+		Assert.Equal(GameStatus.EGameStates.ISGAMEOVER, mStatus._currentGameStatus);
+		Assert.Null(Arrow());
+	}
+}
+
+public class CareerStackTests : GameTest
+{
+	GameStatusCarrer mStatus;
+	Transform mCam;
+
+	void Build(int apples = 1, int limit = 3)
+	{
+		Host.Build(() =>
+		{
+			var gc = StackKit.O("GameController");
+			gc.AddComponent<StartSequenceCall>();
+			gc.AddComponent<MyEVENTCllasic>();
+			var lc = gc.AddComponent<LevelCreationCllasic>();
+			gc.AddComponent<ArrowGenerationClassic>();
+			mStatus = gc.AddComponent<GameStatusCarrer>();
+			gc.AddComponent<RagDollAnimation>();
+			var dc = gc.AddComponent<Destroycall>();
+			var dap = gc.AddComponent<DestroyArrowparrent>();
+			var cam = StackKit.Cam(0, 4, -3);
+			cam.AddComponent<Rigidbody>().isKinematic = true;
+			mCam = dc.cam = cam.transform;
+			dap._destroycall = dc;
+			var look = dap._smoothLookAt = cam.AddComponent<SmoothLookAtCS>();
+			lc._gameLevels = new _levelsCall[2];
+			lc._gameLevels[1] = new _levelsCall { _levelPrefab = Host.Prefab(StackKit.O("Level")), _prefabCreationPoint = gc.transform, _applesToShoot = apples, _arrowlimit = limit };
+			StackKit.Solid(StackKit.O("Floor", 0, -0.5f, 0, "Boundry"), 100, 1, 100, false);
+			StackKit.Solid(StackKit.O("Player", 5, 3, 3, "Player"), 0.6f, 2, 0.6f);
+			// The arrow parent: a body with the hit scripts, its mesh and trail below.
+			var ap = StackKit.Solid(StackKit.O("ArrowParrent", 0, 3), 0.1f, 0.1f, 0.6f);
+			var mesh = StackKit.O("arrow", parent: ap.transform);
+			mesh.AddComponent<Renderer>();
+			ap.AddComponent<ArrowStateCla>();
+			var cm = ap.AddComponent<CollisionManagerCla>();
+			cm._arrow = mesh;
+			cm._arrowclone = Host.Prefab(StackKit.O("ArrowClone"));
+			var fps = ap.AddComponent<FPSControls>();
+			fps.arrow = ap;
+			fps.trail = mesh.AddComponent<TrailRenderer>();
+			fps.cam = cam.transform;
+			fps.smoothLookAt = look;
+			dap._arrowParrent = Host.Prefab(ap);
+		});
+		Host.Step();
+	}
+
+	static Transform Arrow() { return StackKit.T("ArrowParrent(Clone)"); }
+
+	// The shot: arrow and follow camera set flying.
+	Transform Launch(float vy, float vz)
+	{
+		Transform a = Arrow();
+		foreach (var r in new[] { a.rigidbody, mCam.rigidbody }) { r.isKinematic = false; r.velocity = new Vector3(0, vy, vz); }
+		return a;
+	}
+
+	static void Apple() { StackKit.Solid(StackKit.O("Apple", 0, 2.6f, 3, "Apple"), 0.6f, 0.6f, 0.6f); }
+
+	[Fact]
+	public void StartCreatesLevelAndFirstArrow()
+	{
+		Build(2, 4);
+		Assert.NotNull(StackKit.T("Level(Clone)"));
+		Assert.Equal(new[] { 2, 4, 1 }, new[] { mStatus._noOffApple, mStatus._arrowLimit, mStatus._totalGenerateArrow });
+		Assert.NotNull(Arrow());
+		Assert.Equal(GameStatusCarrer.eGameStates.ACTIVE, mStatus._currentGameStatus);
+	}
+
+	[Fact]
+	public void LandingFreezesThenNextArrowAfterHalfSecondAndCameraReturns()
+	{
+		Build();
+		Host.Run(0.6f);
+		var marked = StackKit.O("Marked").AddComponent<DestroyObject>().gameObject;
+		Transform a = Launch(2, 10);
+		while (a.position.y >= 2.04f) Host.Step();
+		Host.Step();
+		Assert.True(a.rigidbody.isKinematic && mCam.rigidbody.isKinematic);
+		Assert.False(a.GetComponent<FPSControls>().trail.enabled);
+		Host.Run(0.45f);
+		Assert.Same(a, Arrow());
+		Host.Run(0.1f);
+		Assert.NotSame(a, Arrow());
+		Assert.True(StackKit.T("ArrowClone(Clone)").position.y < 2.04f);
+		Assert.True(marked == null);
+		Host.Run(0.55f);
+		Assert.Equal(new Vector3(0, 4, -3), mCam.position);
+		Assert.True((Arrow().position - mCam.position).normalized == mCam.forward);
+	}
+
+	[Fact]
+	public void BoundaryFreezesHidesAndBringsNextArrowAtOnce()
+	{
+		Build();
+		StackKit.Solid(StackKit.O("Wall", 0, 3, 6.5f, "Boundry"), 10, 6, 1, false);
+		Transform a = Launch(0, 20);
+		var mesh = a.GetChild(0).GetComponent<Renderer>();
+		Host.Run(0.4f);
+		Assert.True(mCam.rigidbody.isKinematic);
+		Assert.False(mesh.enabled);
+		Assert.NotNull(Arrow());
+		Assert.NotSame(a, Arrow());
+		Assert.Equal(2, mStatus._totalGenerateArrow);
+	}
+
+	[Fact]
+	public void AppleHitCountsAndLastAppleCompletes()
+	{
+		Build();
+		Apple();
+		Launch(0, 10);
+		Host.Run(0.4f);
+		Assert.Equal(0, mStatus._noOffApple);
+		Assert.False(StackKit.T("Apple").rigidbody.isKinematic);
+		Host.Run(1.5f);
+		Assert.Equal(GameStatusCarrer.elevelCheck.LEVEL_COMPLETE, mStatus._levelCheckStatus);
+		Assert.Equal(GameStatusCarrer.eGameStates.ISGAMEOVER, mStatus._currentGameStatus);
+	}
+
+	[Fact]
+	public void PlayerHitEndsGame()
+	{
+		Build();
+		Transform player = StackKit.T("Player");
+		player.position = new Vector3(0, 2.6f, 3);
+		Transform a = Launch(0, 10);
+		Host.Run(1f);
+		Assert.Equal(GameStatusCarrer.eGameStates.ISGAMEOVER, mStatus._currentGameStatus);
+		Assert.Same(player, a.parent);
+		Assert.False(player.rigidbody.isKinematic);
+		Assert.Same(a, Arrow());
+	}
+
+	[Fact]
+	public void ArrowLimitEndsNotComplete()
+	{
+		Build(1, 2);
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.Equal(GameStatusCarrer.eGameStates.ACTIVE, mStatus._currentGameStatus);
+			Launch(2, 10);
+			Host.Run(1.5f);
+		}
+		Assert.Equal(GameStatusCarrer.elevelCheck.LEVEL_NOT_COMPLETE, mStatus._levelCheckStatus);
+		Assert.Equal(GameStatusCarrer.eGameStates.ISGAMEOVER, mStatus._currentGameStatus);
+	}
+}
+
+public class TweenStackTests : GameTest
+{
+	[Fact]
+	public void EachClickSlidesCameraToNextStagePointOverHalfSecond()
+	{
+		Camera_Move move = null;
+		Host.Build(() => { move = StackKit.Cam(1, 2, 3).AddComponent<Camera_Move>(); move._stageBasedCameraPostion = StackKit.Points(10); });
+		Host.Step();
+		Transform cam = move.transform;
+		for (int i = 0; i < 2; i++)
+		{
+			Host.MouseDown(10, 10); Host.Step();
+			Host.Run(0.25f);
+			Assert.Equal(1 + 0.4f * i - (i > 0 ? 0.2f : 0), cam.position.x, 3);
+			Host.Run(0.25f);
+			Assert.Equal(new Vector3(1 + 0.4f * i, 2, 3), cam.position);
+		}
+	}
+}
