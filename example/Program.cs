@@ -54,28 +54,34 @@ static class Program
 		Report("tapped NextLevel");
 	}
 
-	// Standard mode: the thumb (JoystickControlsManager) pulls, the finger aims, the thumb's release fires.
+	// Standard mode: a click aims, then the mouse drags the thumb (JoystickControlsManager) up to pull and lets go to fire.
 	static void PlayStandard()
 	{
 		var pad = UnityEngine.Object.FindObjectOfType<JoystickControlsManager>();
 		var rig = pad._arrowDragAndTargetManager;
 		var bar = GameObject.Find("/ControlsManager/PowerBar/progressBar2").guiTexture;
 		Transform apple = GameObject.FindWithTag("Apple").transform, cam = GameObject.Find("/MainBody/MainCameraParent").transform;
+		Vector2 at = Scenes.AimPoint(apple.position, Scenes.MaxSpeed);
+		Console.WriteLine($"  apple at {V(apple.position)}; click aims at screen ({at.x:0},{at.y:0}) with gravity {Physics.gravity.y}");
+		Host.MouseDown(at.x, at.y);
+		Host.Step();
+		Host.MouseUp(at.x, at.y);
+		Host.Step();
+		Vector2 th = Scenes.Centre(pad._speedThumb);
 		float min = pad._minPixelInset_Y - 40f, max = pad._maxPixelInset_Y - 40f;
+		Console.WriteLine($"  thumb pressed at screen ({th.x:0},{th.y:0}), dragged up");
+		Host.MouseDown(th.x, th.y);
+		Host.Step();
 		for (int i = 1; i <= 30; i++)
 		{
-			pad.PullTab(min + (max - min) * i / 30f);
+			Host.MouseMove(th.x, th.y + (max - min) * i / 30f);
 			Host.Step();
 			if (i % 10 == 0)
 				Console.WriteLine($"  thumb at y {pad._speedThumb.pixelInset.y:0} of {min:0}..{max:0}: string pulled {Vector3.Distance(rig._stringPoint.position, rig._stringInitialPoint.position):0.00} of 1.00, field of view {Camera.main.fieldOfView:0}, power bar width {bar.pixelInset.width:0}");
 		}
-		Vector2 at = Scenes.AimPoint(apple.position, Scenes.MaxSpeed);
-		Console.WriteLine($"  apple at {V(apple.position)}; finger aims at screen ({at.x:0},{at.y:0}) with gravity {Physics.gravity.y}");
-		Host.MouseDown(at.x, at.y);
+		Host.MouseUp(th.x, th.y + max - min);
 		Host.Step();
-		pad.OnReleaseSpeedThumb();
 		Report("thumb released");
-		Host.MouseUp(at.x, at.y);
 		Follow(apple, cam);
 		Finish();
 		Console.WriteLine($"  camera still at {V(cam.position)}");

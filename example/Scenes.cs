@@ -291,12 +291,9 @@ public static class Scenes
 		{
 			var pad = Obj("JoystickControls", bar.parent).AddComponent<JoystickControlsManager>();
 			pad._arrowDragAndTargetManager = (SubArrowDragAndTargetManager)rig;
-			pad._speedThumb = Tex("SpeedThumb", pad.transform, 0.9f, 0.5f, 40f, 40f);
+			pad._speedThumb = Tex("SpeedThumb", pad.transform, 0.9f, 0.1875f, 40f, 40f);	// rests at the bottom of its range
 			pad._minPixelInset_Y = 60f;
 			pad._maxPixelInset_Y = 200f;
-			// the thumb's touch script isn't in the project: the scene sets the thumb up here, players call PullTab
-			pad.Init();
-			pad.SetMinMaxPixelInset();
 		}
 	}
 

@@ -210,7 +210,7 @@ public class ArrowDragAndTarget : MonoBehaviour {
 	}
 
 	// Update is called once per frame
-	void Update () 
+	protected virtual void Update () 
 	{
 		// Input is ignored outside RUNNING, including pause and transitions.
 		if( GameManager.instance._gameCurrentStatus == GameManager.eGameStatus.RUNNING )
@@ -273,9 +273,9 @@ public class ArrowDragAndTarget : MonoBehaviour {
 				}
 				
 				//Releasing Arrow.
-				if( meArrowState != eArrowStates.IDLE && _inputHandler.isTouchEnded())
+				if( meArrowState == eArrowStates.MOVE_ARROW && _inputHandler.isTouchEnded())
 				{
-					// Release needs a prior begin; a touch end in IDLE is ignored.
+					// Release needs a draw in progress; a touch end in IDLE or RELEASE is ignored.
 					meArrowState = eArrowStates.RELEASE;
 					
 					//Calculating Current Arrow speed

@@ -11,6 +11,37 @@ public class JoystickControlsManager : MonoBehaviour
 	
 	Rect defaultRect;
 	
+	// True from a press on the thumb until the pointer lets go.
+	bool mbHeld;
+	
+	void Start()
+	{
+		Init();
+		SetMinMaxPixelInset();
+	}
+	
+	// The pointer held on the thumb pulls it to the pointer's height; letting go fires.
+	void Update()
+	{
+		if(!IsHeld())
+			return;
+		if(_arrowDragAndTargetManager._inputHandler.isTouchEnded())
+		{
+			mbHeld = false;
+			OnReleaseSpeedThumb();
+		}
+		else
+			PullTab(_arrowDragAndTargetManager._inputHandler.touchPositions().y - _speedThumb.pixelInset.height / 2f);
+	}
+	
+	public bool IsHeld()
+	{
+		InputCont mInput = _arrowDragAndTargetManager._inputHandler;
+		if(mInput.isTouchBegan())
+			mbHeld = _speedThumb.HitTest(mInput.touchPositions());
+		return mbHeld;
+	}
+	
 	/// <summary>
 	/// Releases the arrow and puts the thumb back at its initialized rect.
 	/// </summary>

@@ -289,6 +289,7 @@ public class LevelFailedScreen : GUIItemsManager
 					PlayerPrefs.SetInt("AS3D_Coins", coins);
 					_totalCoinsText.text = coins.ToString();
 					PlayerPrefs.SetInt("AP_ResetLevel", PlayerPrefs.GetInt("AP_ResetLevel")+1);
+					_resetLevelUseTimes = PlayerPrefs.GetInt("AP_ResetLevel");
 					_resetLevelPurcahseText.text = PlayerPrefs.GetInt("AP_ResetLevel").ToString();
 				}
 			}
@@ -345,8 +346,6 @@ public class LevelFailedScreen : GUIItemsManager
 	
 	private void UpdateResetLevels()
 	{
-		// Builds on the cached count, so a coin purchase made earlier on this screen is included
-		// only if the cache was updated with it.
 		_resetLevelUseTimes = _resetLevelUseTimes + 5;
 		PlayerPrefs.SetInt("AP_ResetLevel", _resetLevelUseTimes);
 		_resetLevelPurcahseText.text = _resetLevelUseTimes.ToString();

@@ -33,12 +33,14 @@ public class MainMenuScreen : GUIItemsManager
 	{
 		Init();
 		// Writes 1 just before reading it back, so the condition always holds and the RemoveAds
-		// button is always hidden at startup.
+		// button is hidden at startup, until CustomType below shows it in free builds.
 		PlayerPrefs.SetInt("AP_RemoveAdds",1);
 		if(PlayerPrefs.GetInt("AP_RemoveAdds") == 1)
 		{
 			_RemoveAds.SetActive(false);
 		}
+		// Then the build type decides: free builds show it.
+		Invoke("CustomType", mfBuildTypeDelay);
 		
 		// On first launch only, "PlayTime" is 0, so the player is granted 20 retries; afterwards
 		// the flag is 1 and this grant never repeats.

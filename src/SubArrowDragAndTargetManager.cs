@@ -10,6 +10,18 @@ public class SubArrowDragAndTargetManager : ArrowDragAndTarget
 	public float _restFieldOfView = 60f;
 	public float _fullPullFieldOfView = 45f;
 	
+	JoystickControlsManager mPad;
+	
+	// The pointer aims as in the base, but not while it holds the thumb, and its release fires
+	// nothing: the thumb's release fires.
+	protected override void Update()
+	{
+		if(mPad == null)
+			mPad = (JoystickControlsManager)FindObjectOfType(typeof(JoystickControlsManager));
+		if(!mPad.IsHeld() && !_inputHandler.isTouchEnded())
+			base.Update();
+	}
+	
 	// Share of the full pull given by the thumb's place from min (rest) to max (full).
 	float PullShare(float min, float max, float current)
 	{
