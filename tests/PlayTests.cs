@@ -9,7 +9,7 @@ public class PlayTests : GameTest
 {
 	ArrowDragAndTarget mRig;
 
-	// Opens the scene at that stage and level (statics reset: they outlive a test) and taps Start.
+	// Opens the scene at that stage and level and taps Start.
 	void Play(int scene, int stage = 0, int level = 0)
 	{
 		Scenes.Register();
@@ -17,8 +17,6 @@ public class PlayTests : GameTest
 		typeof(ChallengesLoader).GetField("mCurrentLevelIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, level);
 		Host.LoadScene(scene);
 		Host.Run(1f);
-		Object.FindObjectOfType<ScoreManager>().ResetScore();
-		AcheivmentManager.instance.ResetStaticValues();
 		if (GameObject.Find("StartGameButton") != null) Scenes.Tap("StartGameButton");
 		Host.Run(0.5f);
 		mRig = Object.FindObjectOfType<ArrowDragAndTarget>();

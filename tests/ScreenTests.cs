@@ -1,23 +1,13 @@
 // The menu and the screens (issue 5), played in the example's scenes: taps on items, Escape as the back key.
-using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static GameManager.eGameStatus;
 using R = eEXTERNAL_REQ_TYPE;
 
-public abstract class ScreenTest : GameTest, IDisposable
+public abstract class ScreenTest : GameTest
 {
-	// The scripts' statics outlive scenes (as in the engine), so each test starts and ends without them.
-	protected ScreenTest() { Clear(); Scenes.Register(); }
-	public void Dispose() { Clear(); }
-	static void Clear()
-	{
-		foreach (var t in new[] { typeof(ScoreManager), typeof(ChallengesLoader), typeof(GameManager), typeof(LevelCompletionScreen), typeof(AcheivmentManager) })
-			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsInitOnly && !f.IsLiteral) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-	}
+	protected ScreenTest() { Scenes.Register(); }
 
 	protected static string Shown { get { var s = Scenes.Shown(); return s == null ? null : s.name.Replace("(Clone)", ""); } }
 	protected static T Screen<T>() where T : GUIItemsManager { return (T)Scenes.Shown(); }
