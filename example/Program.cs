@@ -63,10 +63,7 @@ static class Program
 		Transform apple = GameObject.FindWithTag("Apple").transform, cam = GameObject.Find("/MainBody/MainCameraParent").transform;
 		Vector2 at = Scenes.AimPoint(apple.position, Scenes.MaxSpeed);
 		Console.WriteLine($"  apple at {V(apple.position)}; click aims at screen ({at.x:0},{at.y:0}) with gravity {Physics.gravity.y}");
-		Host.MouseDown(at.x, at.y);
-		Host.Step();
-		Host.MouseUp(at.x, at.y);
-		Host.Step();
+		Scenes.Click(at);
 		Vector2 th = Scenes.Centre(pad._speedThumb);
 		float min = pad._minPixelInset_Y - 40f, max = pad._maxPixelInset_Y - 40f;
 		Console.WriteLine($"  thumb pressed at screen ({th.x:0},{th.y:0}), dragged up");
@@ -118,7 +115,7 @@ static class Program
 
 	static void Report(string step)
 	{
-		string line = $"[{Time.time,5:0.00}s] {step,-24} scene {Application.loadedLevel}  screen {Shown()}";
+		string line = $"[{Time.time,5:0.00}s] {step,-24} scene {Application.loadedLevel}  screen {Scenes.ShownName() ?? "-"}";
 		var gm = GameObject.Find("GameManager");
 		if (gm != null)
 		{
@@ -128,11 +125,5 @@ static class Program
 				+ $"  score {gm.GetComponent<ScoreManager>().GetGameScore()}  best {PlayerPrefs.GetInt(side ? "SideViewBest" : "FPSBest")}  arrows left {(arrows.text == "" ? "-" : arrows.text)}";
 		}
 		Console.WriteLine(line + $"  coins {PlayerPrefs.GetInt("AS3D_Coins")}");
-	}
-
-	static string Shown()
-	{
-		var s = Scenes.Shown();
-		return s == null ? "-" : s.name.Replace("(Clone)", "");
 	}
 }

@@ -373,21 +373,29 @@ public static class Scenes
 	// The screen shown now (null if none).
 	public static GUIItemsManager Shown() { return (GUIItemsManager)UnityEngine.Object.FindObjectOfType(typeof(GUIItemsManager)); }
 
+	// Its name without "(Clone)" (null if none).
+	public static string ShownName() { var s = Shown(); return s == null ? null : s.name.Replace("(Clone)", ""); }
+
 	public static Vector2 Centre(GUITexture t)
 	{
 		Rect r = t.GetScreenRect();
 		return new Vector2(r.x + r.width / 2f, r.y + r.height / 2f);
 	}
 
-	// Click the shown item of that name: press and release at its centre, one frame each.
-	public static void Tap(string item)
+	// Press and release at p, one frame each.
+	public static void Click(Vector2 p)
 	{
-		GameObject go = GameObject.Find(item) ?? throw new ArgumentException("no item " + item + " shown");
-		Vector2 p = Centre(go.guiTexture);
 		Host.MouseDown(p.x, p.y);
 		Host.Step();
 		Host.MouseUp(p.x, p.y);
 		Host.Step();
+	}
+
+	// Click the shown item of that name at its centre.
+	public static void Tap(string item)
+	{
+		GameObject go = GameObject.Find(item) ?? throw new ArgumentException("no item " + item + " shown");
+		Click(Centre(go.guiTexture));
 	}
 
 	// Where to press (scene 1 camera) so the aim makes an arrow of that speed meet the target under Physics.gravity.

@@ -17,7 +17,7 @@ public class GUIItemsManager : MonoBehaviour
 	public eGUI_ITEMS_MANAGER_STATE meState;
 	
 	// Length of the entry in seconds.
-	public float _entryTime = 0.3f;
+	float mEntryTime = 0.3f;
 	
 	/// <summary>
 	/// Called from each screen's Start: takes the screen manager and starts the entry.
@@ -27,10 +27,10 @@ public class GUIItemsManager : MonoBehaviour
 		if(_screenManager == null)
 			_screenManager = (ScreenManager)FindObjectOfType(typeof(ScreenManager));
 		meState = eGUI_ITEMS_MANAGER_STATE.Entering;
-		Invoke("EndEntry", _entryTime);
+		Invoke("EndEntry", mEntryTime);
 	}
 	
-	protected void EndEntry()
+	void EndEntry()
 	{
 		meState = eGUI_ITEMS_MANAGER_STATE.Settled;
 		OnEntryAnimationCompleted();

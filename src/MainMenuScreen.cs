@@ -33,7 +33,7 @@ public class MainMenuScreen : GUIItemsManager
 	{
 		Init();
 		// Writes 1 just before reading it back, so the condition always holds and the RemoveAds
-		// button is hidden at startup, until CustomType below shows it in free builds.
+		// button is always hidden at startup.
 		PlayerPrefs.SetInt("AP_RemoveAdds",1);
 		if(PlayerPrefs.GetInt("AP_RemoveAdds") == 1)
 		{

@@ -8,7 +8,7 @@ public class RagDollAnimation : MonoBehaviour
 	public static RagDollAnimation instance;
 	
 	// Speed given to the struck body along the arrow's direction.
-	public float _pushSpeed = 5f;
+	float mPushSpeed = 5f;
 	
 	void Awake ()
 	{
@@ -22,6 +22,6 @@ public class RagDollAnimation : MonoBehaviour
 			return;
 		body.isKinematic = false;
 		body.useGravity = true;
-		body.velocity = direction.normalized * _pushSpeed;
+		body.velocity = direction.normalized * mPushSpeed;
 	}
 }

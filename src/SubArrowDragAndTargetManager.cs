@@ -7,8 +7,8 @@ using UnityEngine;
 public class SubArrowDragAndTargetManager : ArrowDragAndTarget
 {
 	// Camera field of view with the string at rest and at full pull.
-	public float _restFieldOfView = 60f;
-	public float _fullPullFieldOfView = 45f;
+	float mRestFieldOfView = 60f;
+	float mFullPullFieldOfView = 45f;
 	
 	JoystickControlsManager mPad;
 	
@@ -25,8 +25,6 @@ public class SubArrowDragAndTargetManager : ArrowDragAndTarget
 	// Share of the full pull given by the thumb's place from min (rest) to max (full).
 	float PullShare(float min, float max, float current)
 	{
-		if(max == min)
-			return 0;
 		return Mathf.Clamp((current - min) / (max - min), 0, 1);
 	}
 	
@@ -42,7 +40,7 @@ public class SubArrowDragAndTargetManager : ArrowDragAndTarget
 	{
 		if(!enabled)
 			return;
-		Camera.main.fieldOfView = _restFieldOfView + (_fullPullFieldOfView - _restFieldOfView) * PullShare(min, max, current);
+		Camera.main.fieldOfView = mRestFieldOfView + (mFullPullFieldOfView - mRestFieldOfView) * PullShare(min, max, current);
 	}
 	
 	// Fills the force bar from the string pull, as the base does while drawing.

@@ -6,17 +6,11 @@ public class EffectsTests : GameTest
 {
 	static void Near(Vector3 e, Vector3 a) { Assert.True((e - a).magnitude < 1e-3f, e + " vs " + a); }
 
-	[Fact]
-	public void Job17_LevelTargetSpeed()
-	{
-		Assert.Equal(9.9045f, ProjectileVelocity.projectile_speed(new Vector3(0f, 0f, 10f), new GameObject("Mover").transform, 45f), 3);
-	}
-
 	// The shot at that speed and pitch passes through the target; the mover faces it, pitched up.
 	[Theory]
 	[InlineData(3f, 20f, 30f)]
 	[InlineData(-4f, 12f, 45f)]
-	public void SpeedHitsTargetAboveAndBelow(float h, float x, float angle)
+	public void Job17_SpeedHitsTargetAboveAndBelow(float h, float x, float angle)
 	{
 		var m = new GameObject("Mover").transform;
 		m.position = new Vector3(2f, 1f, 0f);

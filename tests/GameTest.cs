@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -17,5 +18,14 @@ public abstract class GameTest
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 					if (!f.IsInitOnly && !f.IsLiteral) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		ExternalInterfaceHandler.Instance = new ExternalInterfaceHandler();
+	}
+
+	protected static GameManager.eGameStatus Status() { return GameManager.instance._gameCurrentStatus; }
+
+	// Steps frames until done, for at most that many seconds.
+	protected static void Until(Func<bool> done, float seconds = 3f)
+	{
+		for (float t = 0; !done() && t < seconds; t += 1f / 60f) Host.Step();
+		Assert.True(done());
 	}
 }

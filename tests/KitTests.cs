@@ -68,7 +68,7 @@ public class KitTests : GameTest
 
 	static float Pref(string key) { return PlayerPrefs.GetFloat("isOVER_" + key + "_button"); }
 
-	public static GameObject Bolt(float x, float vz)
+	static GameObject Bolt(float x, float vz)
 	{
 		var b = new GameObject("Bolt") { tag = "Bolt" };
 		b.transform.position = new Vector3(x, 0f, 0f);
@@ -78,15 +78,6 @@ public class KitTests : GameTest
 		b.AddComponent<BoxCollider>();
 		b.AddComponent<CollisionEffects>();
 		return b;
-	}
-
-	[Fact]
-	public void Job14_TapOnJumpButtonMakesPlayerJump()
-	{
-		Kit(5f, (C.jump, T.tapOver, -6f, -3f));
-		Host.Step();
-		Finger(TouchPhase.Began, -6f, -3f);
-		Assert.Equal(new[] { "Player:Jump" }, MUIRec.Got);
 	}
 
 	[Theory]
@@ -174,10 +165,11 @@ public class KitTests : GameTest
 	}
 
 	[Theory]
+	[InlineData(C.jump, "Player:Jump")]
 	[InlineData(C.punch, "Player:Punch")]
 	[InlineData(C.shoot, "Player:Shoot")]
 	[InlineData(C.changeWeapon, "Player:ChangeWeapon,Weapon:ChangeWeapon")]
-	public void TapCommandsReachPlayer(C c, string got)
+	public void Job14_TapCommandsReachPlayer(C c, string got)
 	{
 		Kit(5f, (c, T.tapOver, 0f, 0f));
 		Host.Step();
@@ -239,18 +231,7 @@ public class KitTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_DemoButtonLoadsItsScene()
-	{
-		Host.RegisterScene(3, () => new GameObject("Demo2"));
-		Host.Build(Menu);
-		Host.PressButton("Demo 2");
-		Host.Step();
-		Assert.Equal(3, Application.loadedLevel);
-		Assert.NotNull(GameObject.Find("Demo2"));
-	}
-
-	[Fact]
-	public void EachDemoButtonLoadsItsSceneAndMainMenuLoads0()
+	public void Job15_EachDemoButtonLoadsItsSceneAndMainMenuLoads0()
 	{
 		string[] names = { "Main Menu", "Demo 1", "Demo 1 Joystick", "Demo 2", "Demo 2 COL", "Demo 3", "Demo 3 Joystick", "FPS Tutorial", "FPS Tutorial Joystick" };
 		for (int i = 0; i <= 8; i++) { int k = i; Host.RegisterScene(i, () => { Menu(); new GameObject("Scene" + k); }); }

@@ -17,7 +17,7 @@ public class PlayTests : GameTest
 		typeof(ChallengesLoader).GetField("mCurrentLevelIndex", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, level);
 		Host.LoadScene(scene);
 		Host.Run(1f);
-		if (GameObject.Find("StartGameButton") != null) Scenes.Tap("StartGameButton");
+		Scenes.Tap("StartGameButton");
 		Host.Run(0.5f);
 		mRig = Object.FindObjectOfType<ArrowDragAndTarget>();
 	}
@@ -26,8 +26,6 @@ public class PlayTests : GameTest
 	float Pull() { return Vector3.Distance(mRig._stringPoint.position, mRig._stringInitialPoint.position); }
 	static GameObject Apple(int i = 0) { return ChallengeManager.instance._apples[i]; }
 	static int Score() { return Object.FindObjectOfType<ScoreManager>().GetGameScore(); }
-	static GameManager.eGameStatus Status() { return GameManager.instance._gameCurrentStatus; }
-	static string Shown() { var s = Scenes.Shown(); return s == null ? null : s.name.Replace("(Clone)", ""); }
 	static GUIText Stat(string name) { return GameObject.Find("/GameManager/StatsManager/" + name).guiText; }
 	static GUITexture Bar() { return GameObject.Find("/ControlsManager/PowerBar/progressBar2").guiTexture; }
 
@@ -44,19 +42,13 @@ public class PlayTests : GameTest
 	{
 		var a = Held().rigidbody;
 		Vector2 p = Scenes.AimPoint(target, speed);
-		Host.MouseDown(p.x, p.y); Host.Step(); Host.MouseUp(p.x, p.y); Host.Step();
+		Scenes.Click(p);
 		Assert.True(a.isKinematic);		// the aiming click fires nothing
 		p = Scenes.Centre(Object.FindObjectOfType<JoystickControlsManager>()._speedThumb);
 		Host.MouseDown(p.x, p.y); Host.Step();
 		Host.MouseMove(p.x, p.y + dy); Host.Step();
 		Host.MouseUp(p.x, p.y + dy); Host.Step();
 		return a;
-	}
-
-	static void Until(System.Func<bool> done, float seconds = 3f)
-	{
-		for (float t = 0; !done() && t < seconds; t += 1f / 60f) Host.Step();
-		Assert.True(done());
 	}
 
 	// ---- J3: draw and shoot ----
@@ -138,9 +130,9 @@ public class PlayTests : GameTest
 		Assert.NotNull(GameObject.Find("AppleHitParticles(Clone)"));
 		Assert.Equal(GameManager.eGameStatus.LEVEL_FINISHED, Status());
 		Host.Run(0.9f);
-		Assert.Equal("PauseButton", Shown());
+		Assert.Equal("PauseButton", Scenes.ShownName());
 		Host.Run(0.2f);
-		Assert.Equal("LevelCompleteScreen", Shown());
+		Assert.Equal("LevelCompleteScreen", Scenes.ShownName());
 	}
 
 	[Fact]
@@ -173,7 +165,7 @@ public class PlayTests : GameTest
 		Fire(Apple(1).transform.position);
 		Until(() => !Apple(1).activeSelf);
 		Assert.Equal(400, Score());
-		Assert.Equal("StageFinishScreen", Shown());
+		Assert.Equal("StageFinishScreen", Scenes.ShownName());
 	}
 
 	[Fact]
@@ -182,7 +174,7 @@ public class PlayTests : GameTest
 		Play(1, 4);
 		Fire(Apple().transform.position);
 		Until(() => !Apple().activeSelf);
-		Assert.Equal("LastStage_LastLevel_FinishScreen", Shown());
+		Assert.Equal("LastStage_LastLevel_FinishScreen", Scenes.ShownName());
 	}
 
 	[Fact]
@@ -193,7 +185,7 @@ public class PlayTests : GameTest
 		float y = Apple().transform.position.y;
 		Fire(new Vector3(0f, 1.72f, 15f));
 		Until(() => Status() == GameManager.eGameStatus.LEVEL_FAILED);
-		Assert.Equal("LevelFailedScreenCharachterHitUI2", Shown());
+		Assert.Equal("LevelFailedScreenCharachterHitUI2", Scenes.ShownName());
 		Assert.NotNull(GameObject.Find("AchievementBanner(Clone)"));		// the fifth head shot
 		Host.Run(0.5f);
 		Assert.True(Apple().transform.position.y < y - 0.5f);
@@ -212,7 +204,7 @@ public class PlayTests : GameTest
 			Assert.Equal(left > 0, Held() != null);
 		}
 		Assert.Equal(GameManager.eGameStatus.LEVEL_FAILED, Status());
-		Assert.Equal("LevelFailedScreen", Shown());
+		Assert.Equal("LevelFailedScreen", Scenes.ShownName());
 	}
 
 	[Fact]
@@ -229,7 +221,7 @@ public class PlayTests : GameTest
 		Assert.Equal("Continuous Shots:    0/2", Stat("ContinuousShots_Value").text);
 		Fire(Apple(1).transform.position);
 		Until(() => !Apple(1).activeSelf);
-		Assert.Equal("LevelFailedScreen", Shown());
+		Assert.Equal("LevelFailedScreen", Scenes.ShownName());
 	}
 
 	[Fact]
@@ -267,7 +259,7 @@ public class PlayTests : GameTest
 		Vector3 start = cam.position;
 		Rect rest = pad._speedThumb.pixelInset;
 		Vector2 p = Scenes.AimPoint(Apple().transform.position, Scenes.MaxSpeed);
-		Host.MouseDown(p.x, p.y); Host.Step(); Host.MouseUp(p.x, p.y); Host.Step();
+		Scenes.Click(p);
 		var arrow = Held().rigidbody;
 		Assert.True(arrow.isKinematic);
 		p = Scenes.Centre(pad._speedThumb);

@@ -9,9 +9,7 @@ public abstract class ScreenTest : GameTest
 {
 	protected ScreenTest() { Scenes.Register(); }
 
-	protected static string Shown { get { var s = Scenes.Shown(); return s == null ? null : s.name.Replace("(Clone)", ""); } }
 	protected static T Screen<T>() where T : GUIItemsManager { return (T)Scenes.Shown(); }
-	protected static GameManager.eGameStatus Status { get { return GameManager.instance._gameCurrentStatus; } }
 	protected static int Pref(string key) { return PlayerPrefs.GetInt(key); }
 	protected static int Coins { get { return Pref("AS3D_Coins"); } }
 	protected static int Sent(R type) { return ExternalInterfaceHandler.Instance.Requests.Count(r => r.Type == type); }
@@ -28,7 +26,7 @@ public abstract class ScreenTest : GameTest
 	}
 	protected static void Play(int stage = 0, int scene = 1) { Load(scene, stage); Scenes.Tap("StartGameButton"); Host.Run(0.5f); }
 	protected static void Esc() { Host.KeyDown(KeyCode.Escape); Host.Step(); Host.KeyUp(KeyCode.Escape); Host.Step(); }
-	protected static void Until(string screen) { for (int i = 0; i < 600 && Shown != screen; i++) Host.Step(); Host.Step(); }
+	protected static void Until(string screen) { Until(() => Scenes.ShownName() == screen, 10f); Host.Step(); }
 	protected static void Shoot(string target) { Scenes.Shoot(Scenes.AimPoint(At(target), Scenes.MaxSpeed), 40); }
 	// Hit the apple of the level; end screen shown (buttons not yet).
 	protected static void Win(string screen = "LevelCompleteScreen") { Shoot("Apple"); Until(screen); }
@@ -36,8 +34,8 @@ public abstract class ScreenTest : GameTest
 	protected static GameObject Template(string name) { return GameManager.instance._screenManager._screens.First(s => s.name == name); }
 	protected static void Started(string level)
 	{
-		Assert.Equal("PauseButton", Shown);
-		Assert.Equal(RUNNING, Status);
+		Assert.Equal("PauseButton", Scenes.ShownName());
+		Assert.Equal(RUNNING, Status());
 		Assert.True(Has(level));
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<ArrowDragAndTarget>()._lookAtPivotPoint.Find("Arrow(Clone)"));
 	}
@@ -55,10 +53,10 @@ public class MenuScreenTests : ScreenTest
 		Assert.Equal(gravity, Physics.gravity.y);
 		Assert.Equal(maxDelta, Time.maximumDeltaTime);
 		Assert.Equal(scene, Pref("LevelToLoad"));
-		Assert.Equal("LoadingScreen", Shown);
+		Assert.Equal("LoadingScreen", Scenes.ShownName());
 		Host.Run(0.1f);
 		Assert.Equal(scene, Application.loadedLevel);
-		Assert.Equal("ClassicModeLoading", Shown);
+		Assert.Equal("ClassicModeLoading", Scenes.ShownName());
 	}
 
 	[Fact]
@@ -107,7 +105,7 @@ public class StartScreenTests : ScreenTest
 	{
 		Load();
 		Scenes.Tap("StartGameButton");
-		Assert.Equal(IDLE, Status);
+		Assert.Equal(IDLE, Status());
 		Host.Run(0.5f);
 		Started("Level1_1(Clone)");
 	}
@@ -128,7 +126,7 @@ public class StartScreenTests : ScreenTest
 		Host.Step();
 		Scenes.Tap("StartGameButton");
 		Host.Run(0.5f);
-		Assert.Equal("ClassicModeLoading", Shown);
+		Assert.Equal("ClassicModeLoading", Scenes.ShownName());
 		Assert.False(Has("Arrow(Clone)"));
 	}
 }
@@ -141,13 +139,13 @@ public class PauseScreenTests : ScreenTest
 		Play();
 		var rig = UnityEngine.Object.FindObjectOfType<ArrowDragAndTarget>();
 		Scenes.Tap("Pause");
-		Assert.Equal("Pause Screen", Shown);
-		Assert.Equal(PAUSED, Status);
+		Assert.Equal("Pause Screen", Scenes.ShownName());
+		Assert.Equal(PAUSED, Status());
 		Assert.False(rig.enabled);
 		Host.Run(0.6f);
 		Scenes.Tap("Resume");
 		Host.Run(0.5f);
-		Assert.Equal(RUNNING, Status);
+		Assert.Equal(RUNNING, Status());
 		Assert.True(rig.enabled);
 	}
 
@@ -165,7 +163,7 @@ public class PauseScreenTests : ScreenTest
 		Assert.Equal(p, arrow.transform.position);
 		Esc();
 		Until("LevelCompleteScreen");
-		Assert.Equal(LEVEL_FINISHED, Status);
+		Assert.Equal(LEVEL_FINISHED, Status());
 	}
 
 	[Fact]
@@ -317,7 +315,7 @@ public class StageFinishScreenTests : ScreenTest
 		Assert.True(Has("Confetti(Clone)"));
 		Scenes.Tap("NextStage");
 		Assert.Equal(2, Pref("SideViewStage"));
-		Assert.Equal(STAGE_TRANSITION, Status);
+		Assert.Equal(STAGE_TRANSITION, Status());
 		Host.Run(2f);
 		Assert.True(Vector3.Distance(cam + Vector3.forward * 5f, Camera.main.transform.position) < 1e-3f);
 		Assert.True(Vector3.Distance(ch + Vector3.forward * 2.5f, At("Charachter")) < 1e-3f);
@@ -368,7 +366,7 @@ public class ResetScreenTests : ScreenTest
 		Scenes.Tap("ResetGame");
 		Host.Run(0.5f);
 		Scenes.Tap("No");
-		Assert.Equal("Pause Screen", Shown);
+		Assert.Equal("Pause Screen", Scenes.ShownName());
 	}
 }
 
@@ -387,7 +385,7 @@ public class ShopScreenTests : ScreenTest
 		Assert.Equal(new[] { "2", "3", "4" }, ExternalInterfaceHandler.Instance.Requests.Where(r => r.Type == R.InAppConsumable).Select(r => r.Data));
 		Assert.Equal(50, Coins);
 		Scenes.Tap("Button_Back");
-		Assert.Equal("LevelCompleteScreen", Shown);
+		Assert.Equal("LevelCompleteScreen", Scenes.ShownName());
 	}
 
 	[Fact]
@@ -398,9 +396,9 @@ public class ShopScreenTests : ScreenTest
 		Host.Run(0.5f);
 		Scenes.Tap("Coins_+");
 		Esc();
-		Assert.Equal("ShopScreen", Shown);
+		Assert.Equal("ShopScreen", Scenes.ShownName());
 		Host.Run(2f);
 		Esc();
-		Assert.Equal("LevelCompleteScreen", Shown);
+		Assert.Equal("LevelCompleteScreen", Scenes.ShownName());
 	}
 }

@@ -7,11 +7,7 @@ static class StackKit
 {
 	public static GameObject O(string name, float x = 0, float y = 0, float z = 0, string tag = null, Transform parent = null)
 	{
-		var g = new GameObject(name);
-		if (parent != null) g.transform.parent = parent;
-		g.transform.localPosition = new Vector3(x, y, z);
-		if (tag != null) g.tag = tag;
-		return g;
+		return Scenes.Obj(name, parent, new Vector3(x, y, z), tag);
 	}
 
 	// A box collider, on a kinematic rigidbody when body.

@@ -3,15 +3,12 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		internal static int mLoadedLevel;
-
 		public static RuntimePlatform platform { get { return Host.Platform; } }
-		public static int loadedLevel { get { return mLoadedLevel; } }
+		public static int loadedLevel { get; internal set; }
 		public static int targetFrameRate { get; set; } = -1;
 
 		// Carried out at the end of the frame by the host.
 		public static void LoadLevel(int index) { World.PendingLevel = index; }
 		public static AsyncOperation LoadLevelAsync(int index) { World.PendingLevel = index; return new AsyncOperation(); }
-		public static void Quit() { }
 	}
 }

@@ -12,8 +12,8 @@ namespace UnityEngine
 			{
 				if (value == mEnabled) return;
 				mEnabled = value;
-				if (this is MonoBehaviour m && mAwoken && !mDestroyed && gameObject.activeInHierarchy)
-					Messages.Call(m, value ? "OnEnable" : "OnDisable", null, false);
+				if (this is MonoBehaviour m && mAwoken && gameObject.activeInHierarchy)
+					Messages.Call(m, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
 	}

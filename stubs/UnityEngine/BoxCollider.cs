@@ -21,18 +21,15 @@ namespace UnityEngine
 		}
 
 		// Slab test in the box's own space (rotation and scale undone), so rotated boxes are exact.
-		internal override bool Cast(Ray ray, out float distance, out Vector3 normal)
+		internal override bool Cast(Ray ray, out float distance)
 		{
 			Transform t = transform;
 			Quaternion inv = Quaternion.Inverse(t.rotation);
 			Vector3 sc = t.lossyScale;
-			Vector3 o = Div(inv * (ray.origin - t.position), sc) - center, d = Div(inv * ray.direction, sc);
+			Vector3 o = Vector3.Div(inv * (ray.origin - t.position), sc) - center, d = Vector3.Div(inv * ray.direction, sc);
 			float[] lo = { o.x, o.y, o.z }, dir = { d.x, d.y, d.z }, half = { size.x * 0.5f, size.y * 0.5f, size.z * 0.5f };
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
-			int axis = 0;
-			float sign = 1f;
 			distance = 0f;
-			normal = Vector3.zero;
 			for (int i = 0; i < 3; i++)
 			{
 				if (Math.Abs(dir[i]) < 1e-12f)
@@ -41,20 +38,14 @@ namespace UnityEngine
 					continue;
 				}
 				float t1 = (-half[i] - lo[i]) / dir[i], t2 = (half[i] - lo[i]) / dir[i];
-				float s = -1f;
-				if (t1 > t2) { (t1, t2) = (t2, t1); s = 1f; }
-				if (t1 > near) { near = t1; axis = i; sign = s; }
+				if (t1 > t2) (t1, t2) = (t2, t1);
+				near = Math.Max(near, t1);
 				far = Math.Min(far, t2);
 			}
-			if (near > far || far < 0f) return false;
 			// A ray starting inside hits at its origin, as Unity reports no hit there; keep it out.
-			if (near < 0f) return false;
+			if (near > far || near < 0f) return false;
 			distance = near;
-			Vector3 ln = axis == 0 ? new Vector3(sign, 0f, 0f) : axis == 1 ? new Vector3(0f, sign, 0f) : new Vector3(0f, 0f, sign);
-			normal = (t.rotation * Div(ln, sc)).normalized;
 			return true;
 		}
-
-		static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
 	}
 }

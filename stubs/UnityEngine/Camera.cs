@@ -6,9 +6,6 @@ namespace UnityEngine
 		public float fieldOfView { get; set; } = 60f;
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
-		public float depth { get; set; }
 		public float aspect => Screen.width / (float)Screen.height;
 
 		// First enabled camera on an active object tagged MainCamera.
@@ -30,11 +27,11 @@ namespace UnityEngine
 			return new Vector3(nx * h * aspect, ny * h, z);
 		}
 
-		// From the near plane through the screen point (pixels, origin bottom-left).
+		// From the near plane (0.3 ahead) through the screen point (pixels, origin bottom-left).
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Transform t = transform;
-			Vector3 o = t.position + t.rotation * Local(position, nearClipPlane);
+			Vector3 o = t.position + t.rotation * Local(position, 0.3f);
 			return new Ray(o, t.rotation * (orthographic ? Vector3.forward : Local(position, 1f)));
 		}
 

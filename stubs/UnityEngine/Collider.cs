@@ -4,7 +4,6 @@ namespace UnityEngine
 	public abstract class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 
 		// Rigidbody on this object or the nearest parent, as Unity's compound bodies.
 		public Rigidbody attachedRigidbody
@@ -23,16 +22,15 @@ namespace UnityEngine
 		// World axis-aligned box around the shape (rotation and lossy scale applied).
 		public abstract Bounds bounds { get; }
 
-		// Distance along ray (direction normalized) to the surface, with the normal there; false if missed.
-		internal abstract bool Cast(Ray ray, out float distance, out Vector3 normal);
+		// Distance along ray (direction normalized) to the surface; false if missed.
+		internal abstract bool Cast(Ray ray, out float distance);
 
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
 		{
 			hitInfo = new RaycastHit();
 			float d;
-			Vector3 n;
-			if (!Cast(ray, out d, out n) || d > distance) return false;
-			hitInfo = new RaycastHit { point = ray.GetPoint(d), normal = n, distance = d, collider = this };
+			if (!Cast(ray, out d) || d > distance) return false;
+			hitInfo = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = this };
 			return true;
 		}
 	}

@@ -4,9 +4,5 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
-		public Rigidbody rigidbody => collider.attachedRigidbody;
-		public Transform transform => rigidbody != null ? rigidbody.transform : collider.transform;
-		public GameObject gameObject => transform.gameObject;
-		public Vector3 relativeVelocity { get; internal set; }
 	}
 }

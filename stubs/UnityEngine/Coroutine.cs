@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal IEnumerator mRoutine;
 		internal MonoBehaviour mOwner;
@@ -11,8 +11,7 @@ namespace UnityEngine
 		internal bool mDone;
 		internal int mFrame;
 		internal float mWaitUntil;
-		internal Coroutine mWaitFor;
 
-		internal bool Ready { get { return Time.frameCount > mFrame && Time.time >= mWaitUntil && (mWaitFor == null || mWaitFor.mDone); } }
+		internal bool Ready { get { return Time.frameCount > mFrame && Time.time >= mWaitUntil; } }
 	}
 }

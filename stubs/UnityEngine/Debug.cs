@@ -6,12 +6,7 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { if (!Host.Quiet) Console.WriteLine(message); }
-		public static void LogWarning(object message) { if (!Host.Quiet) Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { if (!Host.Quiet) Console.WriteLine("Error: " + message); }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 }

@@ -7,6 +7,5 @@ namespace UnityEngine
 		public virtual Rect GetScreenRect() { return new Rect(); }
 
 		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
-		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 	}
 }

@@ -5,9 +5,6 @@ namespace UnityEngine
 	{
 		public string text { get; set; } = "";
 		public int fontSize { get; set; }
-		public Font font { get; set; }
-		public Material material { get; set; }
 		public Color color { get; set; } = Color.white;
-		public Vector2 pixelOffset { get; set; }
 	}
 }

@@ -35,7 +35,7 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+		public bool active { set { SetActive(value); } }
 		public void SetActive(bool value)
 		{
 			if (value == mActiveSelf) return;
@@ -44,28 +44,19 @@ namespace UnityEngine
 			if (was != activeInHierarchy) World.ActiveChanged(this, !was);
 		}
 
-		public bool CompareTag(string t) { return tag == t; }
-
-		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-		public Component AddComponent(Type type)
+		public T AddComponent<T>() where T : Component
 		{
-			var c = (Component)Activator.CreateInstance(type);
+			var c = Activator.CreateInstance<T>();
 			c.mGameObject = this;
 			mComponents.Add(c);
 			World.Added(c);
 			return c;
 		}
 
-		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-		public Component GetComponent(Type type)
+		public T GetComponent<T>() where T : Component
 		{
-			foreach (Component c in mComponents) if (!c.mDestroyed && type.IsInstanceOfType(c)) return c;
+			foreach (Component c in mComponents) if (!c.mDestroyed && c is T t) return t;
 			return null;
-		}
-		static void Collect<T>(GameObject g, List<T> r) where T : Component
-		{
-			foreach (Component c in g.mComponents) if (!c.mDestroyed && c is T t) r.Add(t);
-			foreach (Transform ch in g.mTransform.mChildren) Collect(ch.gameObject, r);
 		}
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -74,51 +65,29 @@ namespace UnityEngine
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
-		public void SendMessage(string method, object value, SendMessageOptions options)
+		// A missing receiver is not reported.
+		public void SendMessage(string method, object value) { foreach (Component c in mComponents.ToArray()) if (c is MonoBehaviour m) Messages.Call(m, method, value); }
+		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null); }
+		// Active objects only.
+		public void BroadcastMessage(string method, SendMessageOptions options)
 		{
-			bool found = false;
-			foreach (Component c in mComponents.ToArray())
-				if (c is MonoBehaviour m && !m.mDestroyed) found |= Messages.Call(m, method, value, true);
-			if (!found && options == SendMessageOptions.RequireReceiver)
-				throw new MissingMethodException("SendMessage " + method + " has no receiver on " + name);
-		}
-		public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, null, options); }
-		public void BroadcastMessage(string method, object value, SendMessageOptions options)
-		{
-			var all = new List<MonoBehaviour>();
-			Collect(this, all);
-			bool found = false;
-			foreach (MonoBehaviour m in all)
-				if (!m.mDestroyed && m.gameObject.activeInHierarchy) found |= Messages.Call(m, method, value, true);
-			if (!found && options == SendMessageOptions.RequireReceiver)
-				throw new MissingMethodException("BroadcastMessage " + method + " has no receiver on " + name);
+			if (!activeInHierarchy) return;
+			SendMessage(method, null);
+			foreach (Transform ch in mTransform.mChildren.ToArray()) ch.gameObject.BroadcastMessage(method, options);
 		}
 
-		// "name", "/root/child" or "a/b": live, active objects only.
+		// "name" or "/root/child/...": live, active objects only.
 		public static GameObject Find(string name)
 		{
-			if (name.Contains('/'))
-			{
-				bool rooted = name.StartsWith("/");
-				string[] parts = name.TrimStart('/').Split('/');
-				foreach (GameObject g in World.Objects)
-				{
-					if (g.mDestroyed || g.name != parts[0] || (rooted && g.transform.mParent != null)) continue;
-					Transform t = g.transform.Find(string.Join("/", parts, 1, parts.Length - 1));
-					if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-				}
-				return null;
-			}
+			string[] parts = name.TrimStart('/').Split('/');
 			foreach (GameObject g in World.Objects)
-				if (!g.mDestroyed && g.name == name && g.activeInHierarchy) return g;
+			{
+				if (g.name != parts[0] || (parts.Length > 1 && g.transform.mParent != null)) continue;
+				Transform t = g.transform;
+				for (int i = 1; i < parts.Length && t != null; i++) t = t.Find(parts[i]);
+				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+			}
 			return null;
 		}
 		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
@@ -130,7 +99,7 @@ namespace UnityEngine
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			var r = new List<GameObject>();
-			foreach (GameObject g in World.Objects) if (!g.mDestroyed && g.tag == tag && g.activeInHierarchy) r.Add(g);
+			foreach (GameObject g in World.Objects) if (g.tag == tag && g.activeInHierarchy) r.Add(g);
 			return r.ToArray();
 		}
 	}

@@ -1,6 +1,5 @@
 // Part of the UnityEngine stand-in for the engine that can't be had here: the host side that builds scenes, runs frames and feeds input.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -13,29 +12,24 @@ namespace UnityEngine
 		// Clears everything between tests; statics of the scripts are theirs to reset.
 		public static void Reset()
 		{
-			foreach (GameObject g in World.Objects.ToArray()) World.DestroyNow(g, false);
-			World.Objects.Clear();
-			World.Destroys.Clear();
-			World.Invokes.Clear();
-			World.Coroutines.Clear();
+			World.Clear(false);
 			World.Scenes.Clear();
 			World.PendingLevel = -1;
-			World.Building = 0;
+			World.Building = false;
 			PlayerPrefs.DeleteAll();
 			Input.Reset();
 			GUI.sPressed.Clear();
 			Acceleration = Vector3.zero;
 			Time.Reset();
 			Physics.ResetState();
-			Physics.gravity = new Vector3(0f, -9.81f, 0f);
 			AudioListener.volume = 1f;
 			Screen.width = 960; Screen.height = 640;
 			Platform = RuntimePlatform.WindowsPlayer;
-			Application.mLoadedLevel = 0;
+			Application.loadedLevel = 0;
 		}
 
 		public static void RegisterScene(int index, Action builder) { World.Scenes[index] = builder; }
-		public static void LoadScene(int index) { World.PendingLevel = -1; World.LoadScene(index); }
+		public static void LoadScene(int index) { World.LoadScene(index); }
 
 		// Awake/OnEnable of what the builder adds run after it returns, in creation order.
 		public static void Build(Action builder) { World.Build(builder); }
@@ -59,9 +53,10 @@ namespace UnityEngine
 		public static void MouseDown(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); Input.mMouseHeld = true; Input.mMouseDown = true; }
 		public static void MouseMove(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); }
 		public static void MouseUp(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); Input.mMouseHeld = false; Input.mMouseUp = true; }
-		public static void SetTouches(params Touch[] touches) { Input.mTouches = touches ?? new Touch[0]; }
-		public static void KeyDown(KeyCode k) { Input.mKeys.Add(k); Input.mKeysDown.Add(k); }
-		public static void KeyUp(KeyCode k) { Input.mKeys.Remove(k); Input.mKeysUp.Add(k); }
+		public static void SetTouches(params Touch[] touches) { Input.mTouches = touches; }
+		// Scripts ask only for key releases.
+		public static void KeyDown(KeyCode k) { }
+		public static void KeyUp(KeyCode k) { Input.mKeysUp.Add(k); }
 		public static void ButtonDown(string name) { Input.mButtonsDown.Add(name); }
 		public static void PressButton(string text) { GUI.sPressed.Add(text); }
 		public static void SetScreen(int w, int h) { Screen.width = w; Screen.height = h; }

@@ -7,7 +7,7 @@ namespace UnityEngine
 	{
 		internal static bool mMouseHeld, mMouseDown, mMouseUp;
 		internal static Touch[] mTouches = new Touch[0];
-		internal static readonly HashSet<KeyCode> mKeys = new HashSet<KeyCode>(), mKeysDown = new HashSet<KeyCode>(), mKeysUp = new HashSet<KeyCode>();
+		internal static readonly HashSet<KeyCode> mKeysUp = new HashSet<KeyCode>();
 		internal static readonly HashSet<string> mButtonsDown = new HashSet<string>();
 
 		public static Vector3 mousePosition { get; internal set; }
@@ -20,8 +20,6 @@ namespace UnityEngine
 		public static int touchCount { get { return mTouches.Length; } }
 		public static Touch GetTouch(int index) { return mTouches[index]; }
 
-		public static bool GetKey(KeyCode key) { return mKeys.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return mKeysDown.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return mKeysUp.Contains(key); }
 		public static bool GetButtonDown(string buttonName) { return mButtonsDown.Contains(buttonName); }
 
@@ -29,14 +27,14 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			mMouseDown = mMouseUp = false;
-			mKeysDown.Clear(); mKeysUp.Clear(); mButtonsDown.Clear();
+			mKeysUp.Clear();
+			mButtonsDown.Clear();
 		}
 
 		internal static void Reset()
 		{
 			EndFrame();
 			mMouseHeld = false;
-			mKeys.Clear();
 			mTouches = new Touch[0];
 			mousePosition = Vector3.zero;
 		}

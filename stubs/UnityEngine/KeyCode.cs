@@ -1,5 +1,5 @@
 // Part of the UnityEngine stand-in for the engine that can't be had here: keyboard keys the scripts ask for.
 namespace UnityEngine
 {
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 }

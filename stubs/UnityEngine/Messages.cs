@@ -8,44 +8,31 @@ namespace UnityEngine
 {
 	internal static class Messages
 	{
-		static readonly Dictionary<(Type, string), MethodInfo[]> sCache = new Dictionary<(Type, string), MethodInfo[]>();
+		static readonly Dictionary<(Type, string), MethodInfo> sCache = new Dictionary<(Type, string), MethodInfo>();
 
-		// The most derived class declaring the name wins; private methods included.
-		static MethodInfo[] Find(Type type, string name)
+		// The most derived class declaring the name wins (scripts declare one such method); private methods included.
+		static MethodInfo Find(Type type, string name)
 		{
-			MethodInfo[] found;
+			MethodInfo found;
 			if (sCache.TryGetValue((type, name), out found)) return found;
-			found = new MethodInfo[0];
-			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				found = Array.FindAll(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), m => m.Name == name && m.GetParameters().Length <= 1);
-				if (found.Length > 0) break;
-			}
+			for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
+				found = Array.Find(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), m => m.Name == name && m.GetParameters().Length <= 1);
 			return sCache[(type, name)] = found;
 		}
 
-		// Calls the method if the script has it; with a value a one-argument method is preferred. Script exceptions pass through.
-		internal static bool Call(MonoBehaviour target, string name, object value, bool withValue)
+		// Calls the method if the script has it and the value fits its parameter, if any. Script exceptions pass through.
+		internal static bool Call(MonoBehaviour target, string name, object value)
 		{
-			MethodInfo zero = null, one = null;
-			foreach (MethodInfo m in Find(target.GetType(), name))
-			{
-				if (m.GetParameters().Length == 0) zero = m;
-				else if (withValue && (value == null ? !m.GetParameters()[0].ParameterType.IsValueType : m.GetParameters()[0].ParameterType.IsInstanceOfType(value))) one = m;
-			}
-			if (one != null) Run(one, target, new[] { value });
-			else if (zero != null) Run(zero, target, null);
-			else return false;
+			MethodInfo m = Find(target.GetType(), name);
+			if (m == null) return false;
+			bool none = m.GetParameters().Length == 0;
+			if (!none && !m.GetParameters()[0].ParameterType.IsInstanceOfType(value)) return false;
+			Run(m, target, none ? null : new[] { value });
 			return true;
 		}
 
-		internal static object Invoke(MonoBehaviour target, string name, object value)
-		{
-			foreach (MethodInfo m in Find(target.GetType(), name))
-				return Run(m, target, m.GetParameters().Length == 0 ? null : new[] { value });
-			Debug.LogError("Trying to call method " + target.GetType().Name + "." + name + " that does not exist");
-			return null;
-		}
+		// Invoke and StartCoroutine by name: a method without parameters.
+		internal static object Invoke(MonoBehaviour target, string name) { return Run(Find(target.GetType(), name), target, null); }
 
 		static object Run(MethodInfo m, object target, object[] args)
 		{

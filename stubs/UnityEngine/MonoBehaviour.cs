@@ -8,9 +8,8 @@ namespace UnityEngine
 		public void Invoke(string methodName, float time) { World.Invokes.Add(new World.Invocation { mTarget = this, mMethod = methodName, mTime = Time.time + time }); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return World.StartCoroutine(this, (IEnumerator)Messages.Invoke(this, methodName, null), methodName); }
+		public Coroutine StartCoroutine(string methodName) { return World.StartCoroutine(this, (IEnumerator)Messages.Invoke(this, methodName), methodName); }
 		public void StopCoroutine(string methodName) { foreach (Coroutine c in World.Coroutines) if (c.mOwner == this && c.mName == methodName) c.mDone = true; }
-		public void StopAllCoroutines() { foreach (Coroutine c in World.Coroutines) if (c.mOwner == this) c.mDone = true; }
 
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -1,6 +1,5 @@
 // Part of the UnityEngine stand-in for the engine that can't be had here: the base of engine objects.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -31,16 +30,17 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { if (obj) World.Destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
+		// Scripts destroy whole objects only.
+		public static void Destroy(Object obj, float t) { if (obj) World.Destroys.Add(new KeyValuePair<GameObject, float>((GameObject)obj, Time.time + t)); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
 		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in World.Objects)
-				if (!go.mDestroyed && go.activeInHierarchy)
+				if (go.activeInHierarchy)
 					foreach (Component c in go.mComponents)
-						if (!c.mDestroyed && type.IsInstanceOfType(c)) return c;
+						if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -48,15 +48,12 @@ namespace UnityEngine
 		// Deep copy: a GameObject tree with references inside the tree re-pointed at the copies; other objects field by field.
 		static Object Clone(Object original, Vector3? position, Quaternion rotation)
 		{
-			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-			Component comp = original as Component;
-			GameObject go = comp != null ? comp.gameObject : original as GameObject;
+			GameObject go = original as GameObject;
 			if (go == null)
 			{
 				Object o = (Object)original.MemberwiseClone();
-				map[original] = o;
-				CopyFields(original, o, original.GetType(), map);
+				CopyFields(original, o, map);
 				o.name = original.name + "(Clone)";
 				return o;
 			}
@@ -68,15 +65,14 @@ namespace UnityEngine
 				for (int i = 1; i < src.mComponents.Count; i++)
 				{
 					Component s = src.mComponents[i], c = g.mComponents[i];
-					CopyFields(s, c, s.GetType(), map);
+					CopyFields(s, c, map);
 				}
 			}
-			foreach (GameObject g in copies) map.Remove(g);
 			root.name = go.name + "(Clone)";
 			root.transform.position = position ?? go.transform.position;
 			root.transform.rotation = position.HasValue ? rotation : go.transform.rotation;
 			World.Activate(copies);
-			return comp != null ? (Object)map[comp] : root;
+			return root;
 		}
 
 		static GameObject CopyTree(GameObject src, Transform parent, Dictionary<object, object> map, List<GameObject> copies)
@@ -104,43 +100,25 @@ namespace UnityEngine
 
 		static readonly HashSet<Type> sEngineBases = new HashSet<Type> { typeof(Object), typeof(Component), typeof(Behaviour), typeof(MonoBehaviour) };
 
-		static void CopyFields(object src, object dst, Type type, Dictionary<object, object> map)
+		static void CopyFields(Object src, Object dst, Dictionary<object, object> map)
 		{
-			for (; type != null && !sEngineBases.Contains(type) && type != typeof(object); type = type.BaseType)
+			for (Type type = src.GetType(); !sEngineBases.Contains(type); type = type.BaseType)
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					f.SetValue(dst, CopyValue(f.GetValue(src), map));
 		}
 
+		// References into the copied tree go to the copies and arrays are copied (the only kinds the scripts' clones hold); the rest is shared.
 		static object CopyValue(object v, Dictionary<object, object> map)
 		{
-			if (v == null || v is string || v.GetType().IsValueType || v is Delegate) return v;
 			object done;
+			if (v == null) return null;
 			if (map.TryGetValue(v, out done)) return done;
-			if (v is Object) return v;
-			Type t = v.GetType();
-			if (v is Array a)
-			{
-				Array n = (Array)a.Clone();
-				map[v] = n;
-				if (!t.GetElementType().IsValueType)
-					for (int i = 0; i < n.Length; i++) n.SetValue(CopyValue(a.GetValue(i), map), i);
-				return n;
-			}
-			if (v is IList l && t.IsGenericType)
-			{
-				var n = (IList)Activator.CreateInstance(t);
-				map[v] = n;
-				foreach (object e in l) n.Add(CopyValue(e, map));
-				return n;
-			}
-			if ((t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly != typeof(object).Assembly)
-			{
-				object n = RuntimeHelpers.GetUninitializedObject(t);
-				map[v] = n;
-				CopyFields(v, n, t, map);
-				return n;
-			}
-			return v;
+			if (!(v is Array a)) return v;
+			Array n = (Array)a.Clone();
+			map[v] = n;
+			if (!a.GetType().GetElementType().IsValueType)
+				for (int i = 0; i < n.Length; i++) n.SetValue(CopyValue(a.GetValue(i), map), i);
+			return n;
 		}
 	}
 }

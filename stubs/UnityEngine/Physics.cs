@@ -1,14 +1,12 @@
 // Part of the UnityEngine stand-in for the engine that can't be had here: raycasts and the plain per-frame motion.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public static class Physics
 	{
-		public const int IgnoreRaycastLayer = 4;
-		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
+		// All but the Ignore Raycast layer (2).
+		public const int DefaultRaycastLayers = ~4;
 
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
@@ -40,18 +38,15 @@ namespace UnityEngine
 			gravity = new Vector3(0f, -9.81f, 0f);
 		}
 
-		// One frame: moving bodies fall and travel, then pairs that began to touch get OnCollisionEnter.
+		// One frame: moving bodies fall and travel, then pairs that began to touch get OnCollisionEnter (on the colliders' objects).
 		internal static void Simulate(float dt)
 		{
 			var moved = new Dictionary<Rigidbody, Vector3>();
 			foreach (Rigidbody r in new List<Rigidbody>(World.Components<Rigidbody>()))
 			{
 				if (r.isKinematic) { r.mAcceleration = Vector3.zero; continue; }
-				Vector3 v = r.velocity + r.mAcceleration * dt + (r.useGravity ? gravity * dt : Vector3.zero);
+				Vector3 v = r.velocity + r.mAcceleration * dt + (r.useGravity ? gravity * dt : Vector3.zero), step = v * dt;
 				r.mAcceleration = Vector3.zero;
-				v *= Mathf.Clamp01(1f - r.drag * dt);
-				RigidbodyConstraints k = r.constraints;
-				Vector3 step = new Vector3((k & RigidbodyConstraints.FreezePositionX) != 0 ? 0f : v.x * dt, (k & RigidbodyConstraints.FreezePositionY) != 0 ? 0f : v.y * dt, (k & RigidbodyConstraints.FreezePositionZ) != 0 ? 0f : v.z * dt);
 				r.velocity = v;
 				r.transform.position += step;
 				Vector3 w = r.angularVelocity;
@@ -65,7 +60,7 @@ namespace UnityEngine
 			{
 				Rigidbody r = c.attachedRigidbody;
 				Vector3 step;
-				if (!c.enabled || c.isTrigger || (r != null && !r.detectCollisions)) continue;
+				if (!c.enabled) continue;
 				cols.Add((c, r, c.bounds, r != null && moved.TryGetValue(r, out step) ? step : Vector3.zero));
 			}
 			var touching = new HashSet<(Collider, Collider)>();
@@ -75,7 +70,7 @@ namespace UnityEngine
 				{
 					var a = cols[i];
 					var b = cols[j];
-					if (a.r == b.r || !(Moving(a.r) || Moving(b.r)) || !Touch(a.b, a.step, b.b, b.step)) continue;
+					if (!(Moving(a.r) || Moving(b.r)) || !Touch(a.b, a.step, b.b, b.step)) continue;
 					touching.Add((a.c, b.c));
 					if (!mContacts.Contains((a.c, b.c))) began.Add((a.c, b.c));
 				}
@@ -83,9 +78,8 @@ namespace UnityEngine
 
 			foreach (var (a, b) in began)
 			{
-				Vector3 va = a.attachedRigidbody != null ? a.attachedRigidbody.velocity : Vector3.zero, vb = b.attachedRigidbody != null ? b.attachedRigidbody.velocity : Vector3.zero;
-				Send(a, new Collision { collider = b, relativeVelocity = vb - va });
-				Send(b, new Collision { collider = a, relativeVelocity = va - vb });
+				a.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b });
+				b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a });
 			}
 		}
 
@@ -98,14 +92,6 @@ namespace UnityEngine
 			Vector3 end = a.center - b.center, d = stepA - stepB, start = end - d;
 			float len = d.magnitude, dist;
 			return len > 1e-6f && new Bounds(Vector3.zero, (a.extents + b.extents) * 2f).IntersectRay(new Ray(start, d), out dist) && dist <= len;
-		}
-
-		// Unity sends to the collider's object and to its rigidbody's object.
-		static void Send(Collider c, Collision collision)
-		{
-			c.gameObject.SendMessage("OnCollisionEnter", collision, SendMessageOptions.DontRequireReceiver);
-			Rigidbody r = c.attachedRigidbody;
-			if (r != null && r.gameObject != c.gameObject) r.gameObject.SendMessage("OnCollisionEnter", collision, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

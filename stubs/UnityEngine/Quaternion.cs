@@ -37,26 +37,16 @@ namespace UnityEngine
 				else { ey = Math.Atan2(-2 * (qx * qz - qw * qy), qw * qw + qx * qx - qy * qy - qz * qz); ez = 0; } // gimbal lock
 				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float Wrap(double rad) { float a = (float)(rad * (180.0 / Math.PI) % 360.0); if (a < 0f) a += 360f; return a >= 360f ? 0f : a; }
 
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
-
-		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		// Up is Vector3.up.
+		public static Quaternion LookRotation(Vector3 forward)
 		{
 			Vector3 f = forward.normalized;
 			if (f.sqrMagnitude == 0f) return identity;
-			Vector3 r = Vector3.Cross(up, f);
-			if (r.sqrMagnitude < 1e-12f)
-			{
-				// up parallel to forward: shortest arc from Vector3.forward
-				Vector3 axis = Vector3.Cross(Vector3.forward, f);
-				if (axis.sqrMagnitude < 1e-12f) return f.z > 0f ? identity : AngleAxis(180f, Vector3.up);
-				return AngleAxis(Vector3.Angle(Vector3.forward, f), axis);
-			}
-			r = r.normalized;
+			Vector3 r = Vector3.Cross(Vector3.up, f).normalized;
 			Vector3 u = Vector3.Cross(f, r);
 			// rotation matrix with columns r, u, f
 			float tr = r.x + u.y + f.z, s;
@@ -69,38 +59,6 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-		static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-
-		static Quaternion Normalized(float x, float y, float z, float w)
-		{
-			float m = MathF.Sqrt(x * x + y * y + z * z + w * w);
-			return m < 1e-9f ? identity : new Quaternion(x / m, y / m, z / m, w / m);
-		}
-
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float sb = Dot(a, b) < 0f ? -t : t, sa = 1f - t;
-			return Normalized(a.x * sa + b.x * sb, a.y * sa + b.y * sb, a.z * sa + b.z * sb, a.w * sa + b.w * sb);
-		}
-
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-		{
-			t = Mathf.Clamp01(t);
-			float d = Dot(a, b), sign = 1f;
-			if (d < 0f) { d = -d; sign = -1f; }
-			if (d > 0.9995f) return Lerp(a, b, t);
-			float th = MathF.Acos(d), sn = MathF.Sin(th);
-			float sa = MathF.Sin((1f - t) * th) / sn, sb = sign * MathF.Sin(t * th) / sn;
-			return Normalized(a.x * sa + b.x * sb, a.y * sa + b.y * sb, a.z * sa + b.z * sb, a.w * sa + b.w * sb);
-		}
-
-		public static float Angle(Quaternion a, Quaternion b)
-		{
-			float d = MathF.Min(MathF.Abs(Dot(a, b)), 1f);
-			return d > 0.999999f ? 0f : MathF.Acos(d) * 2f * Mathf.Rad2Deg;
-		}
-
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
@@ -110,14 +68,8 @@ namespace UnityEngine
 		public static Vector3 operator *(Quaternion q, Vector3 v)
 		{
 			Vector3 u = new Vector3(q.x, q.y, q.z);
-			Vector3 t = 2f * Vector3.Cross(u, v);
-			return v + q.w * t + Vector3.Cross(u, t);
+			Vector3 t = Vector3.Cross(u, v) * 2f;
+			return v + t * q.w + Vector3.Cross(u, t);
 		}
-
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
-
-		public override bool Equals(object o) => o is Quaternion q && x == q.x && y == q.y && z == q.z && w == q.w;
-		public override int GetHashCode() => HashCode.Combine(x, y, z, w);
 	}
 }

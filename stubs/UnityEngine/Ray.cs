@@ -3,13 +3,11 @@ namespace UnityEngine
 {
 	public struct Ray
 	{
-		Vector3 mDirection;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 
-		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; mDirection = direction.normalized; }
+		public Vector3 origin { get; }
+		public Vector3 direction { get; }
 
-		public Vector3 origin { get; set; }
-		public Vector3 direction { get => mDirection; set => mDirection = value.normalized; }
-
-		public Vector3 GetPoint(float distance) => origin + mDirection * distance;
+		public Vector3 GetPoint(float distance) => origin + direction * distance;
 	}
 }

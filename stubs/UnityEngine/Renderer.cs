@@ -7,21 +7,20 @@ namespace UnityEngine
 		bool mOwnMaterial;
 
 		public bool enabled { get; set; } = true;
-		public Material sharedMaterial { get { return mShared; } set { mShared = value; mOwnMaterial = false; } }
+		public Material sharedMaterial { set { mShared = value; mOwnMaterial = false; } }
 
 		// First use copies the shared material, as Unity; later uses give that copy.
 		public Material material
 		{
 			get
 			{
-				if (!mOwnMaterial && mShared != null)
+				if (!mOwnMaterial)
 				{
 					mShared = new Material(mShared) { name = mShared.name + " (Instance)" };
 					mOwnMaterial = true;
 				}
 				return mShared;
 			}
-			set { mShared = value; mOwnMaterial = true; }
 		}
 	}
 }

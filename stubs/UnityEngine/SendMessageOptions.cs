@@ -1,5 +1,5 @@
 // Part of the UnityEngine stand-in for the engine that can't be had here: whether a message needs a receiver.
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver = 1 }
 }

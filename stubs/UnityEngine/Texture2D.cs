@@ -6,19 +6,16 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		Color[] mPixels;
+		int mWidth;
 
 		public Texture2D(int width, int height)
 		{
 			mPixels = new Color[width * height];
-			this.width = width;
-			this.height = height;
+			mWidth = width;
 		}
 
-		// Outside coordinates repeat, as Unity's default wrap mode.
-		int Index(int x, int y) { return (((y % height) + height) % height) * width + ((x % width) + width) % width; }
-
-		public Color GetPixel(int x, int y) { return mPixels[Index(x, y)]; }
-		public void SetPixel(int x, int y, Color color) { mPixels[Index(x, y)] = color; }
+		public Color GetPixel(int x, int y) { return mPixels[y * mWidth + x]; }
+		public void SetPixel(int x, int y, Color color) { mPixels[y * mWidth + x] = color; }
 		public Color[] GetPixels() { return (Color[])mPixels.Clone(); }
 		public void SetPixels(Color[] colors) { Array.Copy(colors, mPixels, mPixels.Length); }
 
@@ -26,7 +23,7 @@ namespace UnityEngine
 		public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
 		{
 			for (int j = 0; j < blockHeight; j++)
-				for (int i = 0; i < blockWidth; i++) mPixels[(y + j) * width + x + i] = colors[j * blockWidth + i];
+				for (int i = 0; i < blockWidth; i++) mPixels[(y + j) * mWidth + x + i] = colors[j * blockWidth + i];
 		}
 
 		// Nothing to upload here.

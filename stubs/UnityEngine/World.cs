@@ -11,97 +11,87 @@ namespace UnityEngine
 		internal class Invocation { internal MonoBehaviour mTarget; internal string mMethod; internal float mTime; }
 
 		internal static List<GameObject> Objects = new List<GameObject>();
-		internal static List<KeyValuePair<Object, float>> Destroys = new List<KeyValuePair<Object, float>>();
+		internal static List<KeyValuePair<GameObject, float>> Destroys = new List<KeyValuePair<GameObject, float>>();
 		internal static List<Invocation> Invokes = new List<Invocation>();
 		internal static List<Coroutine> Coroutines = new List<Coroutine>();
 		internal static Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
-		internal static int Building;
+		internal static bool Building;
 		internal static int PendingLevel = -1;
 
-		// Components of live, active-in-hierarchy scene objects (disabled Behaviours included).
+		// Objects holds only live scene objects: destroyed ones and templates are taken out.
+		// Components of active-in-hierarchy scene objects (disabled Behaviours included).
 		internal static IEnumerable<T> Components<T>() where T : Component
 		{
 			foreach (GameObject g in Objects.ToArray())
-				if (!g.mDestroyed && g.activeInHierarchy)
+				if (g.activeInHierarchy)
 					foreach (Component c in g.mComponents.ToArray())
-						if (!c.mDestroyed && c is T t) yield return t;
+						if (c is T t) yield return t;
 		}
 
-		static bool Live(MonoBehaviour m) { return !m.mDestroyed && m.mEnabled && m.gameObject.activeInHierarchy; }
+		static bool Live(MonoBehaviour m) { return m.mEnabled && m.gameObject.activeInHierarchy; }
 
 		static void Wake(Component c)
 		{
-			if (c.mAwoken || c.mDestroyed) return;
+			if (c.mAwoken) return;
 			c.mAwoken = true;
 			if (!(c is MonoBehaviour m)) return;
-			Messages.Call(m, "Awake", null, false);
-			if (Live(m)) Messages.Call(m, "OnEnable", null, false);
+			Messages.Call(m, "Awake", null);
+			if (Live(m)) Messages.Call(m, "OnEnable", null);
 		}
 
 		static void WakeAll(IEnumerable<GameObject> objects)
 		{
 			foreach (GameObject g in objects.ToArray())
-				if (!g.mDestroyed && !g.mPrefab && g.activeInHierarchy)
+				if (g.activeInHierarchy)
 					foreach (Component c in g.mComponents.ToArray()) if (g.activeInHierarchy) Wake(c);
 		}
 
 		internal static void Added(Component c)
 		{
-			if (Building == 0 && !c.gameObject.mPrefab && c.gameObject.activeInHierarchy) Wake(c);
+			if (!Building && !c.gameObject.mPrefab && c.gameObject.activeInHierarchy) Wake(c);
 		}
 
 		internal static void Activate(List<GameObject> copies)
 		{
 			Objects.AddRange(copies);
-			if (Building == 0) WakeAll(copies);
+			if (!Building) WakeAll(copies);
 		}
 
 		// Runs a builder with Awake/OnEnable held back until it returns.
 		internal static void Build(Action builder)
 		{
-			Building++;
+			Building = true;
 			try { builder(); }
-			finally { Building--; }
-			if (Building == 0) WakeAll(Objects);
+			finally { Building = false; }
+			WakeAll(Objects);
 		}
 
 		// g's activeInHierarchy flipped: wake, enable or disable the scripts of the affected subtree.
 		internal static void ActiveChanged(GameObject g, bool nowActive)
 		{
-			if (g.mPrefab || g.mDestroyed || g.activeInHierarchy != nowActive) return;
+			if (g.activeInHierarchy != nowActive) return;
 			foreach (Component c in g.mComponents.ToArray())
 			{
-				if (nowActive && !c.mAwoken) { if (Building == 0) Wake(c); }
-				else if (c is MonoBehaviour m && m.mAwoken && m.mEnabled && !m.mDestroyed) Messages.Call(m, nowActive ? "OnEnable" : "OnDisable", null, false);
+				if (nowActive && !c.mAwoken) { if (!Building) Wake(c); }
+				else if (c is MonoBehaviour m && m.mAwoken && m.mEnabled) Messages.Call(m, nowActive ? "OnEnable" : "OnDisable", null);
 			}
 			foreach (Transform ch in g.transform.mChildren.ToArray()) ActiveChanged(ch.gameObject, nowActive);
 		}
 
-		internal static void DestroyNow(Object obj, bool messages)
+		internal static void DestroyNow(GameObject g, bool messages)
 		{
-			if (obj.mDestroyed) return;
-			if (obj is GameObject g)
+			if (g.mDestroyed) return;
+			var all = new List<GameObject>();
+			Subtree(g, all);
+			if (messages) foreach (GameObject o in all) foreach (Component c in o.mComponents.ToArray()) Ending(c);
+			foreach (GameObject o in all)
 			{
-				var all = new List<GameObject>();
-				Subtree(g, all);
-				if (messages) foreach (GameObject o in all) foreach (Component c in o.mComponents.ToArray()) Ending(c);
-				foreach (GameObject o in all)
-				{
-					o.mDestroyed = true;
-					foreach (Component c in o.mComponents) c.mDestroyed = true;
-					Objects.RemoveAll(x => ReferenceEquals(x, o));
-				}
-				Transform p = g.transform.mParent;
-				if ((object)p != null) p.mChildren.RemoveAll(x => ReferenceEquals(x, g.transform));
+				o.mDestroyed = true;
+				foreach (Component c in o.mComponents) c.mDestroyed = true;
+				Objects.RemoveAll(x => ReferenceEquals(x, o));
 			}
-			else if (obj is Component c)
-			{
-				if (c is Transform) return;
-				if (messages) Ending(c);
-				c.mDestroyed = true;
-				c.gameObject.mComponents.RemoveAll(x => ReferenceEquals(x, c));
-			}
-			else obj.mDestroyed = true;
+			Transform p = g.transform.mParent;
+			if ((object)p != null) p.mChildren.RemoveAll(x => ReferenceEquals(x, g.transform));
 		}
 
 		static void Subtree(GameObject g, List<GameObject> all)
@@ -112,9 +102,9 @@ namespace UnityEngine
 
 		static void Ending(Component c)
 		{
-			if (!(c is MonoBehaviour m) || !m.mAwoken || m.mDestroyed) return;
-			if (Live(m)) Messages.Call(m, "OnDisable", null, false);
-			Messages.Call(m, "OnDestroy", null, false);
+			if (!(c is MonoBehaviour m) || !m.mAwoken) return;
+			if (Live(m)) Messages.Call(m, "OnDisable", null);
+			Messages.Call(m, "OnDestroy", null);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
@@ -125,15 +115,12 @@ namespace UnityEngine
 			return c;
 		}
 
+		// Scripts yield only WaitForSeconds.
 		static void Advance(Coroutine c)
 		{
-			c.mWaitFor = null;
 			if (!c.mRoutine.MoveNext()) { c.mDone = true; return; }
-			object y = c.mRoutine.Current;
 			c.mFrame = Time.frameCount;
-			c.mWaitUntil = y is WaitForSeconds w ? Time.time + w.mSeconds : 0f;
-			if (y is Coroutine n) c.mWaitFor = n;
-			else if (y is IEnumerator e) c.mWaitFor = StartCoroutine(c.mOwner, e, null);
+			c.mWaitUntil = c.mRoutine.Current is WaitForSeconds w ? Time.time + w.mSeconds : 0f;
 		}
 
 		static void Pass(string message, bool start)
@@ -142,7 +129,7 @@ namespace UnityEngine
 				if (Live(m) && m.mAwoken && m.mStarted != start)
 				{
 					if (start) m.mStarted = true;
-					Messages.Call(m, message, null, false);
+					Messages.Call(m, message, null);
 				}
 		}
 
@@ -156,7 +143,7 @@ namespace UnityEngine
 
 			var due = Invokes.Where(i => i.mTime <= Time.time).OrderBy(i => i.mTime).ToList();
 			Invokes.RemoveAll(due.Contains);
-			foreach (Invocation i in due) if (!i.mTarget.mDestroyed) Messages.Invoke(i.mTarget, i.mMethod, null);
+			foreach (Invocation i in due) if (!i.mTarget.mDestroyed) Messages.Invoke(i.mTarget, i.mMethod);
 
 			foreach (Coroutine c in Coroutines.ToArray())
 			{
@@ -183,14 +170,20 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
-		internal static void LoadScene(int index)
+		// Destroys every scene object and drops what is pending for them.
+		internal static void Clear(bool messages)
 		{
-			foreach (GameObject g in Objects.ToArray()) if (g.transform.mParent == null) DestroyNow(g, true);
+			foreach (GameObject g in Objects.ToArray()) if (g.transform.mParent == null) DestroyNow(g, messages);
 			Objects.Clear();
 			Invokes.Clear();
 			Coroutines.Clear();
 			Destroys.Clear();
-			Application.mLoadedLevel = index;
+		}
+
+		internal static void LoadScene(int index)
+		{
+			Clear(true);
+			Application.loadedLevel = index;
 			Action builder;
 			if (Scenes.TryGetValue(index, out builder)) Build(builder);
 		}
