@@ -131,27 +131,33 @@ public static class Scenes
 		pause.isSideViewGame = scene == 1;
 		pause._resetBackScreenName = "Pause Screen";
 		list.Add(Done(pause, "_GoResumeButton=Resume _GoRestartButton=Restart _GoMenuButton=Menu"));
-		var done = Page<LevelCompletionScreen>("LevelCompleteScreen", "NextLevel", "Restart", "Menu", "ShareButton", "ResetGame", "Coins_+");
-		done._resetBackScreenName = "LevelCompleteScreen";
-		list.Add(Done(done, "_GoNextLevelButton=NextLevel _GoRetryButton=Restart _GoMenuButton=Menu _GoShareScoreButton=ShareButton"));
+		// each end screen that pays coins has a clone that pays none, to go back to from the shop and the reset's No
+		foreach (string n in new[] { "LevelCompleteScreen", "LevelCompleteScreen_Clone" })
+		{
+			var done = Page<LevelCompletionScreen>(n, "NextLevel", "Restart", "Menu", "ShareButton", "ResetGame", "Coins_+");
+			done._resetBackScreenName = "LevelCompleteScreen_Clone";
+			done._isCloneScreen = n.EndsWith("_Clone");
+			list.Add(Done(done, "_GoNextLevelButton=NextLevel _GoRetryButton=Restart _GoMenuButton=Menu _GoShareScoreButton=ShareButton"));
+		}
 		foreach (string n in new[] { "LevelFailedScreen", "LevelFailedScreenCharachterHitUI2" })
 		{
 			var fail = Page<LevelFailedScreen>(n, "ResetLevel", "AddResetLevel", "Restart", "Menu", "ShareButton", "ResetGame");
 			fail._resetBackScreenName = n;
 			list.Add(Done(fail, "_GoRetryButton=Restart _GoMenuButton=Menu _GoShareScoreButton=ShareButton"));
 		}
-		foreach (string n in new[] { "StageFinishScreen", "LastStage_LastLevel_FinishScreen" })
+		foreach (string n in new[] { "StageFinishScreen", "StageFinishScreen_Clone", "LastStage_LastLevel_FinishScreen", "LastStage_LastLevel_FinishScreen_Clone" })
 		{
-			var stage = n == "StageFinishScreen" ? Page<StageFinishScreen>(n, "NextStage", "Restart", "Menu", "ShareScoreButton", "ResetGame")
+			var stage = n.StartsWith("StageFinishScreen") ? Page<StageFinishScreen>(n, "NextStage", "Restart", "Menu", "ShareScoreButton", "ResetGame")
 				: Page<StageFinishScreen>(n, "Restart", "Menu", "ShareScoreButton", "ResetGame");
-			stage._resetBackScreenName = n;
+			stage._resetBackScreenName = n.Replace("_Clone", "") + "_Clone";
+			stage._isCloneScreen = n.EndsWith("_Clone");
 			list.Add(Done(stage));
 		}
 		list.Add(Done(Page<TransparentScreen>("TransparentScreen")));
 		list.Add(Done(Page<ResetGameScreen>("ResetConfirmationScreen", "Yes", "No")));
 		var shop = Page<ShopScreen>("ShopScreen", "Button_Back", "Button_500Coins", "Button_1200Coins", "Button_3000Coins");
-		shop._onBackLevelCompleteScreen = "LevelCompleteScreen";
-		shop._onBackStageCompleteScreen = "StageFinishScreen";
+		shop._onBackLevelCompleteScreen = "LevelCompleteScreen_Clone";
+		shop._onBackStageCompleteScreen = "StageFinishScreen_Clone";
 		shop._onBackLevelFailedScreen = "LevelFailedScreen";
 		shop._onBackLevelFailedCharachterHitScreen = "LevelFailedScreenCharachterHitUI2";
 		list.Add(Done(shop));
@@ -253,7 +259,7 @@ public static class Scenes
 		loader._screenManager = screens;
 		loader._stageText = Txt("Stage_Value", gm.transform, 0.1f, 0.9f);
 		loader._levelText = Txt("Level_Value", gm.transform, 0.1f, 0.85f);
-		loader._levelCreationPoint = Obj("LevelCreationPoint", null, LevelPoint).transform;
+		loader._levelCreationPoint = Obj("LevelCreationPoint", ch).transform;	// moves with the character over the stages
 		loader._camDistances = new[] { 0f, 5f, 10f, 15f, 20f };
 		loader._charachterDistances = new[] { 0f, 2.5f, 5f, 7.5f, 10f };
 		var display = Obj("ChallengeDisplay", null, new Vector3(0.5f, 0.6f, 0f));

@@ -29,11 +29,15 @@ public class InputCont : MonoBehaviour
 		return Input.touchCount > 0 && Input.GetTouch(0).phase == phase;
 	}
 	
+	// A press on a shown screen item is that screen's, so it begins nothing here.
 	public bool isTouchBegan()
 	{
-		if(_checkIsMobile)
-			return IsFirstTouch(TouchPhase.Began);
-		return Input.GetMouseButtonDown(0);
+		bool began = _checkIsMobile ? IsFirstTouch(TouchPhase.Began) : Input.GetMouseButtonDown(0);
+		if(began)
+			foreach(GUIItem item in FindObjectsOfType(typeof(GUIItem)))
+				if(item.guiTexture.HitTest(touchPositions()))
+					return false;
+		return began;
 	}
 	
 	// True for as long as the pointer is held, moving or not.

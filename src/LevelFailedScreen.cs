@@ -193,6 +193,7 @@ public class LevelFailedScreen : GUIItemsManager
 			_challengeLoader.ResetStageIndex();
 			_challengeLoader.ResetLevelIndex();
 			_scoreManager.ResetLevelScore();
+			_scoreManager.ResetScore();
 			GameManager.instance.SetReLoadScene(false);
 			_screenManager.LoadScreen("LoadingScreen");
 			_loadingScreen.enabled = true;
@@ -250,6 +251,7 @@ public class LevelFailedScreen : GUIItemsManager
 				_challengeLoader.ResetStageIndex();
 				_challengeLoader.ResetLevelIndex();
 				_scoreManager.ResetLevelScore();
+				_scoreManager.ResetScore();
 				GameManager.instance.SetReLoadScene(false);
 				_screenManager.LoadScreen("LoadingScreen");
 				_loadingScreen.enabled = true;

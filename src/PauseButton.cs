@@ -26,6 +26,7 @@ public class PauseButton : GUIItemsManager
 	public override void OnSelectedEvent(GUIItem item)
 	{
 		if(meState == eGUI_ITEMS_MANAGER_STATE.Settled)
+		if(GameManager.instance._gameCurrentStatus == GameManager.eGameStatus.RUNNING)
 		if(item.name == "Pause")
 		{
 			_screenManager.LoadScreen("Pause Screen");
@@ -40,6 +41,9 @@ public class PauseButton : GUIItemsManager
 	/// </summary>
 	public override void OnBackButton ()
 	{
+		// Only a running game pauses; an ended level keeps its status for the end screens.
+		if(GameManager.instance._gameCurrentStatus != GameManager.eGameStatus.RUNNING)
+			return;
 		_screenManager.LoadScreen("Pause Screen");
 		EventManager.instance.OnGamePause();
 		GameManager.instance.SetGameStatus( GameManager.eGameStatus.PAUSED );

@@ -41,6 +41,7 @@ public class ResetGameScreen : GUIItemsManager {
 			_challengeLoader.ResetLevelIndex();
 			_scoreManager.ResetStageScore();
 			_scoreManager.ResteScore();
+			_scoreManager.ResetScore();
 			_scoreManager.ResetLevelScore();
 			GameManager.instance.SetReLoadScene(true);
 			_screenManager.LoadScreen("LoadingScreen");

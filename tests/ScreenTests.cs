@@ -150,6 +150,28 @@ public class PauseScreenTests : ScreenTest
 	}
 
 	[Fact]
+	public void TapOnPauseDrawsNoArrow()
+	{
+		Play();
+		Scenes.Tap("Pause");
+		Host.Run(0.6f);
+		Scenes.Tap("Resume");
+		Host.Run(0.5f);
+		Assert.True(GameObject.Find("Arrow(Clone)").rigidbody.isKinematic);
+	}
+
+	[Fact]
+	public void BackAfterTheWinningHitKeepsTheLevelFinished()
+	{
+		Play();
+		Shoot("Apple");
+		Until(() => Status() == LEVEL_FINISHED);
+		Esc();
+		Until("LevelCompleteScreen");
+		Assert.Equal(LEVEL_FINISHED, Status());
+	}
+
+	[Fact]
 	public void BackFreezesAFlyingArrowAndResumeLetsItHitTheApple()
 	{
 		Play();
@@ -300,6 +322,22 @@ public class LevelFailedScreenTests : ScreenTest
 		Scenes.Tap("ResetLevel");
 		Assert.Equal(0, Pref("AP_ResetLevel"));
 	}
+
+	[Fact]
+	public void MenuClearsTheScoreForTheNextGame()
+	{
+		Play();
+		Win();
+		Host.Run(0.5f);
+		Scenes.Tap("NextLevel");
+		Fail();
+		Host.Run(0.5f);
+		Scenes.Tap("Menu");
+		Host.Run(0.5f);
+		Scenes.Tap("ClassicMode");
+		Host.Run(1f);
+		Assert.Equal("0", GameObject.Find("Score_Value").guiText.text);
+	}
 }
 
 public class StageFinishScreenTests : ScreenTest
@@ -368,6 +406,19 @@ public class ResetScreenTests : ScreenTest
 		Scenes.Tap("No");
 		Assert.Equal("Pause Screen", Scenes.ShownName());
 	}
+
+	[Fact]
+	public void YesClearsTheRunningScore()
+	{
+		Play();
+		Win();
+		Host.Run(0.5f);
+		Scenes.Tap("ResetGame");
+		Host.Run(0.5f);
+		Scenes.Tap("Yes");
+		Host.Run(1f);
+		Assert.Equal("0", GameObject.Find("Score_Value").guiText.text);
+	}
 }
 
 public class ShopScreenTests : ScreenTest
@@ -383,9 +434,10 @@ public class ShopScreenTests : ScreenTest
 		Assert.Equal("50", Screen<ShopScreen>()._totalCoinsText.text);
 		foreach (string p in new[] { "Button_500Coins", "Button_1200Coins", "Button_3000Coins" }) Scenes.Tap(p);
 		Assert.Equal(new[] { "2", "3", "4" }, ExternalInterfaceHandler.Instance.Requests.Where(r => r.Type == R.InAppConsumable).Select(r => r.Data));
-		Assert.Equal(50, Coins);
 		Scenes.Tap("Button_Back");
-		Assert.Equal("LevelCompleteScreen", Scenes.ShownName());
+		Host.Step();
+		Assert.Equal("LevelCompleteScreen_Clone", Scenes.ShownName());
+		Assert.Equal(50, Coins);
 	}
 
 	[Fact]
@@ -399,6 +451,6 @@ public class ShopScreenTests : ScreenTest
 		Assert.Equal("ShopScreen", Scenes.ShownName());
 		Host.Run(2f);
 		Esc();
-		Assert.Equal("LevelCompleteScreen", Scenes.ShownName());
+		Assert.Equal("LevelCompleteScreen_Clone", Scenes.ShownName());
 	}
 }

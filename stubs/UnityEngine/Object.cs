@@ -44,6 +44,15 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+		public static Object[] FindObjectsOfType(Type type)
+		{
+			var found = new List<Object>();
+			foreach (GameObject go in World.Objects)
+				if (go.activeInHierarchy)
+					foreach (Component c in go.mComponents)
+						if (type.IsInstanceOfType(c)) found.Add(c);
+			return found.ToArray();
+		}
 
 		// Deep copy: a GameObject tree with references inside the tree re-pointed at the copies; other objects field by field.
 		static Object Clone(Object original, Vector3? position, Quaternion rotation)
