@@ -1,5 +1,5 @@
 // The start: does the host's part (scenes, frames, input) and plays like a player, printing what the game shows.
-// `dotnet run --project example` plays classic mode; add `standard` for standard mode.
+// `dotnet run --project example` plays classic mode; add `standard` for standard mode, `kit` for the touch kit's demo (KitExample).
 using System;
 using UnityEngine;
 
@@ -7,6 +7,7 @@ static class Program
 {
 	static void Main(string[] args)
 	{
+		if (args.Length > 0 && args[0] == "kit") { KitExample.Play(); return; }
 		bool standard = args.Length > 0 && args[0] == "standard";
 		Host.Reset();
 		Host.Quiet = true;

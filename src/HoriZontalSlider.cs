@@ -56,14 +56,18 @@ public class HoriZontalSlider : MonoBehaviour
 			{
 				Vector3 mVec = Camera.main.ScreenToWorldPoint (Input.mousePosition);//getting the world position of the mouse
 				// Only x follows the mouse, keeping the thumb on its track.
-				mThumb.transform.position = new Vector3(mVec.x,mThumb.transform.position.y,mThumb.transform.position.z);//setting x axix of the thumb only
+				mThumb.transform.position = new Vector3(Mathf.Clamp(mVec.x, mInitialPosOnX, mMaxDifference),mThumb.transform.position.y,mThumb.transform.position.z);//setting x axix of the thumb only, on the track
 				float mposPer = (mThumb.transform.position.x - mInitialPosOnX)/(mMaxDifference - mInitialPosOnX);//getting the position df the thumb for the change os slider
 				Debug.Log(mposPer);
 				// Revealed width is 66 times mposPer, truncated; at 0.5 that is 33 columns.
-				mTex.SetPixels(0,0,(int)(66 * mposPer),67, InitialColor);//set filler value according to the percentage
+				for(int i = 0; i < 66*67; i++)//the art's own columns left of the thumb, clear right of it
+					colors[i] = i % 66 < (int)(66 * mposPer) ? InitialColor[i] : Color.clear;
+				mTex.SetPixels(colors);//set filler value according to the percentage
 				mTex.Apply();
 			}
 		}
+		else
+			mThumbisSelected = false;//a release ends the drag
 	}
 	/// <summary>
 	/// Returns the hit point as a fraction of the collider bounds; bounds min x 2, size 4, hit at 3

@@ -26,7 +26,7 @@ public class ShootingExample : MonoBehaviour {
 			MUIgetFIREButton = PlayerPrefs.GetFloat("isOVER_shoot_button") == 1;
 		}
 		else {
-			MUIgetFIREButton = Input.GetButtonDown("Fire1");
+			MUIgetFIREButton = Input.GetButton("Fire1");
 		}	
 	
 		if (calculationDamage) {

@@ -19,11 +19,10 @@ public class EffectsTests : GameTest
 		Near(new Vector3(0.6f * c, Mathf.Sin(a), 0.8f * c), m.forward);
 	}
 
-	// Slider at x -2 (4 wide) under an orthographic camera (64 px a unit); the filler is 66 x 67 white.
-	[Fact]
-	public void Job18_DraggingThumbMovesItAlongXAndRevealsFillerInProportion()
+	// Slider at x -2 (4 wide) under an orthographic camera (64 px a unit); the filler is 66 x 67, each pixel its own colour.
+	static Texture2D Slider(out Transform thumb)
 	{
-		Transform thumb = null;
+		Transform th = null;
 		Host.Build(() =>
 		{
 			var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
@@ -31,17 +30,26 @@ public class EffectsTests : GameTest
 			cam.transform.position = new Vector3(0f, 0f, -10f);
 			var s = new GameObject("Slider").AddComponent<HoriZontalSlider>();
 			s.transform.position = new Vector3(-2f, 0f, 0f);
-			thumb = new GameObject("Thumb").transform;
-			thumb.parent = s.transform;
-			thumb.position = s.transform.position;
-			thumb.gameObject.AddComponent<BoxCollider>();
+			th = new GameObject("Thumb").transform;
+			th.parent = s.transform;
+			th.position = s.transform.position;
+			th.gameObject.AddComponent<BoxCollider>();
 			var tex = new Texture2D(66, 67);
-			for (int i = 0; i < 66; i++) for (int j = 0; j < 67; j++) tex.SetPixel(i, j, Color.white);
+			for (int i = 0; i < 66; i++) for (int j = 0; j < 67; j++) tex.SetPixel(i, j, Art(i, j));
 			s._Filler = Host.Prefab(new GameObject("Filler"));
 			s._Filler.AddComponent<Renderer>().sharedMaterial = new Material { mainTexture = tex };
 		});
 		Host.Step();
-		var t = (Texture2D)GameObject.Find("Filler(Clone)").renderer.material.mainTexture;
+		thumb = th;
+		return (Texture2D)GameObject.Find("Filler(Clone)").renderer.material.mainTexture;
+	}
+
+	static Color Art(int i, int j) { return new Color(i / 66f, j / 67f, 1f, 1f); }
+
+	[Fact]
+	public void Job18_DraggingThumbMovesItAlongXAndRevealsFillerInProportion()
+	{
+		var t = Slider(out Transform thumb);
 		int Revealed() { int n = 0; for (int i = 0; i < 66; i++) if (t.GetPixel(i, 30).a > 0f) n++; return n; }
 		Assert.Equal(0, Revealed());
 		Host.MouseDown(352f, 330f);
@@ -53,6 +61,33 @@ public class EffectsTests : GameTest
 		Host.MouseMove(544f, 330f);
 		Host.Step();
 		Assert.Equal(49, Revealed());
+	}
+
+	// Back to the middle, past each end, then a press off the thumb after the release.
+	[Fact]
+	public void SliderShowsArtLeftOfThumbBothWaysStaysOnTrackAndReleases()
+	{
+		var t = Slider(out Transform thumb);
+		void Shows(float x, int cols)
+		{
+			Host.Step();
+			Near(new Vector3(x, 0f, 0f), thumb.position);
+			for (int i = 0; i < 66; i++) for (int j = 0; j < 67; j++) Assert.Equal(i < cols ? Art(i, j) : Color.clear, t.GetPixel(i, j));
+		}
+		Host.MouseDown(352f, 330f);
+		Host.Step();
+		Host.MouseMove(544f, 330f);
+		Shows(1f, 49);
+		Host.MouseMove(480f, 330f);
+		Shows(0f, 33);
+		Host.MouseMove(900f, 330f);
+		Shows(2f, 66);
+		Host.MouseMove(50f, 330f);
+		Shows(-2f, 0);
+		Host.MouseUp(50f, 330f);
+		Host.Step();
+		Host.MouseDown(544f, 330f);
+		Shows(-2f, 0);
 	}
 
 	[Fact]

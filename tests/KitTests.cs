@@ -1,84 +1,13 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using C = getMUIEvents.MUICommand;
 using T = getMUIEvents.MUICommandButtType;
-
-// The player's side of the kit: records the messages it gets.
-public class MUIRec : MonoBehaviour
-{
-	public static List<string> Got = new List<string>();
-	void MUI_Jump() { Got.Add(name + ":Jump"); }
-	void MUI_Punch() { Got.Add(name + ":Punch"); }
-	void MUI_Shoot() { Got.Add(name + ":Shoot"); }
-	void MUI_ChangeWeapon() { Got.Add(name + ":ChangeWeapon"); }
-}
+using static KitExample;
 
 // J14 touch controls kit, J15 demo menu.
 public class KitTests : GameTest
 {
-	sendMUIEvents mSend;
-	GameObject mPlayer;
-
 	public KitTests() { MUIRec.Got.Clear(); }
-
-	// "MUI_Camera" (orthographic, at z -10) with sendMUIEvents; "Player" far aside with a "Weapon" child; buttons on layer 10 at z 0.
-	getMUIEvents[] Kit(float size, params (C c, T t, float x, float y)[] buttons)
-	{
-		var r = new getMUIEvents[buttons.Length];
-		Host.Build(() =>
-		{
-			var cam = new GameObject("MUI_Camera").AddComponent<Camera>();
-			cam.orthographic = true;
-			cam.orthographicSize = size;
-			cam.transform.position = new Vector3(0f, 0f, -10f);
-			mSend = cam.gameObject.AddComponent<sendMUIEvents>();
-			mSend.MUIObjectUseAcceleration = new List<GameObject>();
-			mPlayer = new GameObject("Player") { tag = "Player" };
-			mPlayer.AddComponent<MUIRec>();
-			var w = new GameObject("Weapon");
-			w.transform.parent = mPlayer.transform;
-			mPlayer.transform.position = new Vector3(100f, 0f, 0f);
-			w.AddComponent<MUIRec>();
-			for (int i = 0; i < buttons.Length; i++)
-			{
-				var b = new GameObject(buttons[i].c.ToString()) { tag = "MUICommand", layer = 10 };
-				b.transform.position = new Vector3(buttons[i].x, buttons[i].y, 0f);
-				b.AddComponent<BoxCollider>();
-				b.AddComponent<Renderer>().sharedMaterial = new Material();
-				r[i] = b.AddComponent<getMUIEvents>();
-				r[i]._MUICommand = buttons[i].c;
-				r[i]._MUICommandButtType = buttons[i].t;
-				r[i].doLog = false;
-				r[i].canUseAcceleration = true;
-			}
-		});
-		return r;
-	}
-
-	// One frame with a finger at world (x, y) in that phase (the device reports it as the mouse too).
-	void Finger(TouchPhase p, float x, float y)
-	{
-		float k = Screen.height / 2f / mSend.camera.orthographicSize;
-		var px = new Vector2(Screen.width / 2f + x * k, Screen.height / 2f + y * k);
-		Host.MouseMove(px.x, px.y);
-		Host.SetTouches(new Touch { position = px, phase = p });
-		Host.Step();
-	}
-
-	static float Pref(string key) { return PlayerPrefs.GetFloat("isOVER_" + key + "_button"); }
-
-	static GameObject Bolt(float x, float vz)
-	{
-		var b = new GameObject("Bolt") { tag = "Bolt" };
-		b.transform.position = new Vector3(x, 0f, 0f);
-		var r = b.AddComponent<Rigidbody>();
-		r.useGravity = false;
-		r.velocity = new Vector3(0f, 0f, vz);
-		b.AddComponent<BoxCollider>();
-		b.AddComponent<CollisionEffects>();
-		return b;
-	}
 
 	[Theory]
 	[InlineData(960, 640, 5.8f)]
@@ -90,7 +19,7 @@ public class KitTests : GameTest
 		Host.SetScreen(w, h);
 		Kit(7f);
 		Host.Step();
-		Assert.Equal(size, mSend.camera.orthographicSize);
+		Assert.Equal(size, Send.camera.orthographicSize);
 	}
 
 	[Fact]
@@ -141,7 +70,7 @@ public class KitTests : GameTest
 
 		Host.Reset();
 		var b = Kit(5f, (c, T.stationaryOver, 0f, 0f))[0];
-		mSend.useInputAccelerationToMove = true;
+		Send.useInputAccelerationToMove = true;
 		Host.Acceleration = new Vector3(0.1f, 0.3f, 0f);
 		Host.Run(0.1f);
 		Assert.Equal(tilt, Pref(key), 4);
@@ -177,21 +106,18 @@ public class KitTests : GameTest
 		Assert.Equal(got, string.Join(",", MUIRec.Got));
 	}
 
-	// Shoot clip 0.5 s: a bolt 0.4 s into each cycle while held, none after release.
-	[Fact]
-	public void AutomaticFireSpawnsEachCycleWhileHeld()
+	// Shoot clip 0.5 s: a bolt 0.4 s into each cycle while the kit's button or Fire1 is held, none after release.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AutomaticFireSpawnsEachCycleWhileHeld(bool mui)
 	{
 		Kit(5f, (C.shootAutomatic, T.stationaryOver, 0f, 0f));
-		Host.Build(() =>
-		{
-			mPlayer.AddComponent<Animation>().AddClip(new AnimationClip { length = 0.5f }, "shoot");
-			var s = mPlayer.AddComponent<ShootingExample>();
-			s.spawnPoint = s.gun = s.ammo = mPlayer.transform.Find("Weapon");
-			s.projectile = Host.Prefab(Bolt(0f, 0f));
-		});
+		Host.Build(() => Shooter().useMUI = mui);
 		int Bolts() => GameObject.FindGameObjectsWithTag("Bolt").Length;
 		Host.Step();
-		Finger(TouchPhase.Stationary, 0f, 0f);
+		if (mui) Finger(TouchPhase.Stationary, 0f, 0f);
+		else Host.ButtonDown("Fire1");
 		Host.Run(0.3f);
 		Assert.Equal(0, Bolts());
 		Host.Run(0.2f);
@@ -199,6 +125,7 @@ public class KitTests : GameTest
 		Host.Run(0.5f);
 		Assert.Equal(2, Bolts());
 		Host.SetTouches();
+		Host.ButtonUp("Fire1");
 		Host.Run(0.9f);
 		Assert.Equal(2, Bolts());
 	}
@@ -223,25 +150,20 @@ public class KitTests : GameTest
 		Assert.False(miss);
 	}
 
-	static void Menu()
-	{
-		var m = new GameObject("Menu");
-		m.AddComponent<webPlayerGUI>();
-		m.AddComponent<webPlayerBack>();
-	}
-
 	[Fact]
 	public void Job15_EachDemoButtonLoadsItsSceneAndMainMenuLoads0()
 	{
-		string[] names = { "Main Menu", "Demo 1", "Demo 1 Joystick", "Demo 2", "Demo 2 COL", "Demo 3", "Demo 3 Joystick", "FPS Tutorial", "FPS Tutorial Joystick" };
-		for (int i = 0; i <= 8; i++) { int k = i; Host.RegisterScene(i, () => { Menu(); new GameObject("Scene" + k); }); }
+		Register();
 		Host.LoadScene(0);
-		for (int i = 8; i >= 0; i--)
+		for (int i = 1; i <= 8; i++)
 		{
-			Host.PressButton(names[i]);
+			Host.PressButton(Demos[i - 1]);
 			Host.Step();
 			Assert.Equal(i, Application.loadedLevel);
-			Assert.NotNull(GameObject.Find("Scene" + i));
+			Assert.NotNull(GameObject.Find("MUI_Camera"));
+			Host.PressButton("Main Menu");
+			Host.Step();
+			Assert.Equal(0, Application.loadedLevel);
 		}
 	}
 

@@ -136,6 +136,20 @@ public class ChallengeStackTests : GameTest
 		Assert.True(Vector3.Angle(-Arrow().up, r.velocity) < 2f);
 	}
 
+	// The drag above fed as touches on a phone, each with the delta the device gives, pulls and launches as the mouse does (23.773).
+	[Fact]
+	public void TouchDragOnPhoneFillsBarAsTheMouseDrag()
+	{
+		Host.Platform = RuntimePlatform.Android;
+		Build();
+		foreach (var (p, x) in new[] { (TouchPhase.Began, 100f), (TouchPhase.Moved, 110f), (TouchPhase.Stationary, 110f), (TouchPhase.Ended, 110f) })
+		{
+			Host.SetTouches(new Touch { phase = p, position = new Vector2(x, 100), deltaPosition = new Vector2(p == TouchPhase.Moved ? 10 : 0, 0) });
+			Host.Step();
+		}
+		Assert.Equal(23.773f, Arrow().rigidbody.velocity.z, 3);
+	}
+
 	[Theory]
 	[InlineData(0f, 10f)]
 	[InlineData(60f, 40f)]

@@ -53,11 +53,13 @@ namespace UnityEngine
 		public static void MouseDown(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); Input.mMouseHeld = true; Input.mMouseDown = true; }
 		public static void MouseMove(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); }
 		public static void MouseUp(float x, float y) { Input.mousePosition = new Vector3(x, y, 0f); Input.mMouseHeld = false; Input.mMouseUp = true; }
-		public static void SetTouches(params Touch[] touches) { Input.mTouches = touches; }
+		// The mouse follows the first touch, as the engine's does by default.
+		public static void SetTouches(params Touch[] touches) { Input.mTouches = touches; if (touches.Length > 0) Input.mousePosition = touches[0].position; }
 		// Scripts ask only for key releases.
 		public static void KeyDown(KeyCode k) { }
 		public static void KeyUp(KeyCode k) { Input.mKeysUp.Add(k); }
-		public static void ButtonDown(string name) { Input.mButtonsDown.Add(name); }
+		public static void ButtonDown(string name) { Input.mButtonsHeld.Add(name); }
+		public static void ButtonUp(string name) { Input.mButtonsHeld.Remove(name); }
 		public static void PressButton(string text) { GUI.sPressed.Add(text); }
 		public static void SetScreen(int w, int h) { Screen.width = w; Screen.height = h; }
 	}

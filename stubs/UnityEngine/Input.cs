@@ -8,7 +8,7 @@ namespace UnityEngine
 		internal static bool mMouseHeld, mMouseDown, mMouseUp;
 		internal static Touch[] mTouches = new Touch[0];
 		internal static readonly HashSet<KeyCode> mKeysUp = new HashSet<KeyCode>();
-		internal static readonly HashSet<string> mButtonsDown = new HashSet<string>();
+		internal static readonly HashSet<string> mButtonsHeld = new HashSet<string>();
 
 		public static Vector3 mousePosition { get; internal set; }
 		public static Vector3 acceleration { get { return Host.Acceleration; } }
@@ -21,14 +21,13 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return mTouches[index]; }
 
 		public static bool GetKeyUp(KeyCode key) { return mKeysUp.Contains(key); }
-		public static bool GetButtonDown(string buttonName) { return mButtonsDown.Contains(buttonName); }
+		public static bool GetButton(string buttonName) { return mButtonsHeld.Contains(buttonName); }
 
 		// Down / up flags live for one frame.
 		internal static void EndFrame()
 		{
 			mMouseDown = mMouseUp = false;
 			mKeysUp.Clear();
-			mButtonsDown.Clear();
 		}
 
 		internal static void Reset()
@@ -36,6 +35,7 @@ namespace UnityEngine
 			EndFrame();
 			mMouseHeld = false;
 			mTouches = new Touch[0];
+			mButtonsHeld.Clear();
 			mousePosition = Vector3.zero;
 		}
 	}

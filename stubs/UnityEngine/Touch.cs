@@ -6,7 +6,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; }
+		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 }
