@@ -41,7 +41,7 @@ static class Program
 			Host.MouseMove(at.x + 4f * i, at.y);
 			Host.Step();
 			if (i % 10 == 0)
-				Console.WriteLine($"  drag right {4 * i,3} px: string pulled {Vector3.Distance(rig._stringPoint.position, rig._stringInitialPoint.position):0.00} of 1.00, power bar width {bar.pixelInset.width:0}, bow aims {V(rig._lookAtPivotPoint.forward)}");
+				Console.WriteLine($"  drag right {4 * i,3} px: string pulled {Vector3.Distance(rig._stringPoint.position, rig._stringInitialPoint.position):0.00} of 1.00, power bar width {bar.pixelInset.width:0} (y {bar.pixelInset.y:0}, height {bar.pixelInset.height:0}), bow aims {V(rig._lookAtPivotPoint.forward)}");
 		}
 		Host.MouseUp(at.x + 160f, at.y);
 		Host.Step();
@@ -61,6 +61,11 @@ static class Program
 		var rig = pad._arrowDragAndTargetManager;
 		var bar = GameObject.Find("/ControlsManager/PowerBar/progressBar2").guiTexture;
 		Transform apple = GameObject.FindWithTag("Apple").transform, cam = GameObject.Find("/MainBody/MainCameraParent").transform;
+		Vector3 start = cam.position;
+		Miss(pad, cam, "miss", 0f);
+		Miss(pad, cam, "quick second shot", 0.5f);
+		Host.Run(1f);
+		Console.WriteLine($"  third arrow: camera at {V(cam.position)} (start {V(start)}), facing {V(cam.forward)}, field of view {Camera.main.fieldOfView:0}");
 		Vector2 at = Scenes.AimPoint(apple.position, Scenes.MaxSpeed);
 		Console.WriteLine($"  apple at {V(apple.position)}; click aims at screen ({at.x:0},{at.y:0}) with gravity {Physics.gravity.y}");
 		Scenes.Click(at);
@@ -82,6 +87,27 @@ static class Program
 		Follow(apple, cam);
 		Finish();
 		Console.WriteLine($"  camera still at {V(cam.position)}");
+	}
+
+	// Standard mode: a click aims at the ground 8 ahead, a flick of the thumb to that pull fires at once; prints the camera until the arrow sticks.
+	static void Miss(JoystickControlsManager pad, Transform cam, string what, float pull)
+	{
+		var arrow = pad._arrowDragAndTargetManager._lookAtPivotPoint.Find("Arrow(Clone)").rigidbody;
+		Scenes.Click(Scenes.AimPoint(new Vector3(0f, 0f, 8f), Scenes.MinSpeed + (Scenes.MaxSpeed - Scenes.MinSpeed) * pull));
+		Vector2 th = Scenes.Centre(pad._speedThumb);
+		float dy = pull * (pad._maxPixelInset_Y - pad._minPixelInset_Y);
+		Host.MouseDown(th.x, th.y);
+		Host.Step();
+		Host.MouseMove(th.x, th.y + dy);
+		Host.Step();
+		Console.WriteLine($"  thumb flicked up {dy:0} px: field of view {Camera.main.fieldOfView:0}");
+		Host.MouseUp(th.x, th.y + dy);
+		Host.Step();
+		Report(what + " released");
+		for (int f = 0; !arrow.isKinematic; f++, Host.Step())
+			if (f % 8 == 0) Console.WriteLine($"  arrow at {V(arrow.transform.position)}  camera at {V(cam.position)}");
+		Report(what + ": scenery hit");
+		Console.WriteLine($"  arrow stuck at {V(arrow.transform.position)}  camera at {V(cam.position)}");
 	}
 
 	// Steps frames while the arrow flies, printing it (and the camera when given) until the apple is hit and a bit after.

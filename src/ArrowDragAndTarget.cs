@@ -176,8 +176,8 @@ public class ArrowDragAndTarget : MonoBehaviour {
 		
 		Rect mForcePower = mForceBarTexture.pixelInset;
 		
-		// Starts the bar empty at the minimum width.
-		mForceBarTexture.pixelInset = new Rect(mForcePower.x * mWidthFactor,mForcePower.y * mHeightFactor,mMinForceBarWidth * mWidthFactor,mForcePower.height * mHeightFactor);
+		// Starts the bar empty at the minimum width; drawing changes only its width from here.
+		mForceBarTexture.pixelInset = mPGPixelInset = new Rect(mForcePower.x * mWidthFactor,mForcePower.y * mHeightFactor,mMinForceBarWidth * mWidthFactor,mForcePower.height * mHeightFactor);
 		
 		// Full draw distance; also the divisor span for the speed and bar mappings.
 		mMaxStringDistance = Vector3.Distance(_stringInitialPoint.position,_stringMaxPullPoint.position);
@@ -381,7 +381,7 @@ public class ArrowDragAndTarget : MonoBehaviour {
 		
 		//Setting Force Power To 0,As New Arrow Is Coming.
 		if( mForceBarTexture != null )
-			mForceBarTexture.pixelInset = new Rect(mPGPixelInset.x,mPGPixelInset.y * mHeightFactor,mMinForceBarWidth * mWidthFactor,mPGPixelInset.height * mHeightFactor);
+			mForceBarTexture.pixelInset = new Rect(mPGPixelInset.x,mPGPixelInset.y,mMinForceBarWidth * mWidthFactor,mPGPixelInset.height);
 	}
 	
 	/// <summary>
@@ -420,8 +420,8 @@ public class ArrowDragAndTarget : MonoBehaviour {
 		//Assigning the Progress Bar Width.
 		mPGPixelInset = mForceBarTexture.pixelInset;
 		
-		// The x offset uses the stored inset as is, while y and height are rescaled each call.
-		mForceBarTexture.pixelInset = new Rect(mPGPixelInset.x,mPGPixelInset.y * mHeightFactor,mfCurWidth * mWidthFactor,mPGPixelInset.height * mHeightFactor);
+		// Only the width follows the pull; x, y and height keep their scaled layout.
+		mForceBarTexture.pixelInset = new Rect(mPGPixelInset.x,mPGPixelInset.y,mfCurWidth * mWidthFactor,mPGPixelInset.height);
 	}
 	
 	//Function Used For On Pause.

@@ -97,6 +97,13 @@ public class ArrowHandler : MonoBehaviour {
 					}
 					
 					_specialEffectsManager.ShowEnviromentHitEffects();
+
+					// Stopped once here, so a release during the fade is still followed.
+					if(Application.loadedLevel == 2)
+					{
+						CameraMovementManager _mCameraMovement = GameObject.Find ("/MainBody/MainCameraParent").GetComponent<CameraMovementManager> ();
+						_mCameraMovement.StopCamera();
+					}
 				}
 				else if(IsHitOnCharachter(mHit.collider.tag) && appleHit == false)
 				{
@@ -152,12 +159,6 @@ public class ArrowHandler : MonoBehaviour {
 		{
 			// Alpha drops by one per second: from 1 it falls below 0.1 after about 0.9 s.
 			mMaterial.color =  new Color(mMaterial.color.r, mMaterial.color.g, mMaterial.color.b, mMaterial.color.a -Time.deltaTime);
-
-			if(Application.loadedLevel == 2)
-			{
-				CameraMovementManager _mCameraMovement = GameObject.Find ("/MainBody/MainCameraParent").GetComponent<CameraMovementManager> ();
-				_mCameraMovement.StopCamera();
-			}
 
 			if(mMaterial.color.a < 0.1f)
 			{

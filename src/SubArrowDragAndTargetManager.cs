@@ -12,6 +12,28 @@ public class SubArrowDragAndTargetManager : ArrowDragAndTarget
 	
 	JoystickControlsManager mPad;
 	
+	// The follow camera and its pose when the scene started.
+	Transform mFollowCamera;
+	Vector3 mFollowStartPosition;
+	Quaternion mFollowStartRotation;
+	
+	void Awake()
+	{
+		mFollowCamera = GameObject.Find("/MainBody/MainCameraParent").transform;
+		mFollowStartPosition = mFollowCamera.position;
+		mFollowStartRotation = mFollowCamera.rotation;
+	}
+	
+	// Each new arrow finds the follow camera still at its start pose, with the field of view at rest.
+	public override void SetInitialTransforms()
+	{
+		base.SetInitialTransforms();
+		mFollowCamera.GetComponent<CameraMovementManager>().enabled = false;
+		mFollowCamera.position = mFollowStartPosition;
+		mFollowCamera.rotation = mFollowStartRotation;
+		Camera.main.fieldOfView = mRestFieldOfView;
+	}
+	
 	// The pointer aims as in the base, but not while it holds the thumb, and its release fires
 	// nothing: the thumb's release fires.
 	protected override void Update()

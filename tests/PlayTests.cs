@@ -71,6 +71,21 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void DrawingChangesOnlyTheBarsWidthDrawAfterDraw()
+	{
+		Play(1);
+		Fire(new Vector3(0f, 0f, 8f));
+		Until(() => Held() != null);
+		Assert.Equal(new Rect(-74f, -12f, -148f, 24f), Bar().pixelInset);		// as laid out at 2x
+		Vector2 p = Scenes.AimPoint(Apple().transform.position, Scenes.MaxSpeed);
+		Host.MouseDown(p.x, p.y); Host.Step();
+		for (int i = 1; i <= 20; i++) { Host.MouseMove(p.x + 4 * i, p.y); Host.Step(); }
+		Rect r = Bar().pixelInset;
+		Assert.Equal((-74f, -12f, 24f), (r.x, r.y, r.height));
+		Assert.Equal(-148f / 3f, r.width, 3);
+	}
+
+	[Fact]
 	public void DrawingTakesNoInputOutsideRunning()
 	{
 		Play(1);
@@ -306,6 +321,32 @@ public class PlayTests : GameTest
 		Vector3 at = follow.transform.position;
 		Host.Run(0.3f);
 		Assert.True(follow.transform.position == at);
+	}
+
+	[Fact]
+	public void AQuickShotAfterASceneryHitIsFollowed()
+	{
+		Play(2);
+		var follow = Object.FindObjectOfType<CameraMovementManager>();
+		var arrow = Thumb(new Vector3(0f, 0f, 8f), Scenes.MinSpeed, 0f);
+		Until(() => arrow.isKinematic);
+		Vector3 at = follow.transform.position;
+		Thumb(new Vector3(0f, 0f, 8f), Scenes.MinSpeed, 0f);		// released within 0.1 s of the hit
+		Host.Run(0.2f);
+		Assert.True(follow.enabled && follow.transform.position != at);
+	}
+
+	[Fact]
+	public void EachNewArrowFindsTheFollowCameraStillAtItsStartPoseAndRestFieldOfView()
+	{
+		Play(2, 0, 1);
+		Transform cam = GameObject.Find("/MainBody/MainCameraParent").transform;
+		Vector3 at = cam.position, facing = cam.forward;
+		Thumb(Apple(0).transform.position, Scenes.MaxSpeed, 300f);		// full pull: field of view 45
+		Until(() => Held() != null);		// the apple arrow flew on into scenery while the camera circled
+		Host.Run(0.3f);
+		Assert.True(cam.position == at && cam.forward == facing);
+		Assert.Equal(60f, Camera.main.fieldOfView);
 	}
 
 	[Fact]
