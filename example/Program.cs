@@ -1,5 +1,5 @@
 // The start: does the host's part (scenes, frames, input) and plays like a player, printing what the game shows.
-// `dotnet run --project example` plays classic mode; add `standard` for standard mode.
+// `dotnet run --project example` plays classic mode; add `standard` for standard mode, `challenge` or `career` for those stacks.
 using System;
 using UnityEngine;
 
@@ -7,6 +7,8 @@ static class Program
 {
 	static void Main(string[] args)
 	{
+		if (args.Length > 0 && args[0] == "challenge") { ChallengeExample.Play(); return; }
+		if (args.Length > 0 && args[0] == "career") { CareerExample.Play(); return; }
 		bool standard = args.Length > 0 && args[0] == "standard";
 		Host.Reset();
 		Host.Quiet = true;

@@ -3,88 +3,17 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-static class StackKit
-{
-	public static GameObject O(string name, float x = 0, float y = 0, float z = 0, string tag = null, Transform parent = null)
-	{
-		return Scenes.Obj(name, parent, new Vector3(x, y, z), tag);
-	}
-
-	// A box collider, on a kinematic rigidbody when body.
-	public static GameObject Solid(GameObject g, float sx, float sy, float sz, bool body = true)
-	{
-		if (body) g.AddComponent<Rigidbody>().isKinematic = true;
-		g.AddComponent<BoxCollider>().size = new Vector3(sx, sy, sz);
-		return g;
-	}
-
-	public static GameObject Cam(float x, float y, float z)
-	{
-		var c = O("Camera", x, y, z, "MainCamera");
-		c.AddComponent<Camera>();
-		return c;
-	}
-
-	public static Transform[] Points(int n) { return Enumerable.Range(0, n).Select(i => O("Point" + i).transform).ToArray(); }
-	public static Transform T(string name) { var g = GameObject.Find(name); return g == null ? null : g.transform; }
-}
-
 public class ChallengeStackTests : GameTest
 {
 	GameStatus mStatus;
 	PowerBar mBar;
 
-	// Stage 9 level 3 is the one LevelManager.baseInit creates; its gravity is -12.
 	void Build(int apples = 3, int limit = 5, bool consecutive = false)
 	{
-		Host.Build(() =>
-		{
-			var gc = StackKit.O("GameController");
-			var seq = gc.AddComponent<StartSequenceOther>();
-			gc.AddComponent<MyEvent>();
-			mStatus = gc.AddComponent<GameStatus>();
-			mStatus._conjugativeShotCount = new int[limit];
-			var gen = gc.AddComponent<ArrowGeneration>();
-			gc.AddComponent<InputCont>();
-			gc.AddComponent<RagDollAnimation>();
-			gc.AddComponent<CheckPlatform>()._gameController = gc.transform;
-			var cam = StackKit.Cam(2, 2, -5);
-			var lm = StackKit.O("LevelManager").AddComponent<LevelManager>();
-			seq._levelManager = lm.transform;
-			lm._gameController = gc.transform;
-			lm._camera = cam.transform;
-			lm._camMovePostion = StackKit.Points(10);
-			lm._stageBasedGravity = new float[10];
-			lm._stageBasedGravity[9] = -12f;
-			lm._gameStage = new Stage[10];
-			lm._gameStage[9] = new Stage { _gameLevels = new _levels1[4] };
-			lm._gameStage[9]._gameLevels[3] = new _levels1 { _levelPrefab = Host.Prefab(StackKit.O("Level")), _prefabCreationPoint = lm.transform, _applesToShoot = apples, _arrowlimit = limit, _conjugativeShot = consecutive };
-			// Character, bow and string; the held arrow points along +z (it flies along -up).
-			gen._characterMoment = StackKit.O("CharacterMoment", 0, 1.5f).transform;
-			foreach (var n in new[] { "LookAtObject", "bow main", "Bip001 Spine1", "LeftArmParent" }) StackKit.O(n, 0, 1.5f);
-			StackKit.Solid(StackKit.O("InputArea", 0, 2, 30), 40, 40, 1, false);
-			gen._point = StackKit.O("Arrowclone11", 0, 1.5f).transform;
-			gen._point.rotation = Quaternion.Euler(-90, 0, 0);
-			var str = StackKit.O("string controller", 0, 1.5f, -0.470054f);
-			str.transform.rotation = Quaternion.Euler(-90, 0, 0);
-			str.AddComponent<StringAnimation>()._endPostion = StackKit.O("StringRest", 0, 1.5f, -0.470054f).transform;
-			mBar = StackKit.O("progressBar", 0, 5).AddComponent<PowerBar>();
-			mBar._intialPoint = StackKit.O("BarStart", 0, 5).transform;
-			mBar._endPostion = StackKit.O("BarEnd", 0.43f, 5).transform;
-			mBar._emptygameObject = StackKit.O("BarMarker", 0, 5).transform;
-			mBar._movingObject = StackKit.O("BarKnob", -1.75f, 5).transform;
-			StackKit.Solid(StackKit.O("Ground", 0, -0.5f, 50, "ENIV"), 20, 1, 100, false);
-			StackKit.Solid(StackKit.O("Player", 5, 1, 3, "Player"), 0.6f, 2, 0.6f);
-			var arrow = StackKit.Solid(StackKit.O("Arrow"), 0.05f, 0.6f, 0.05f);
-			arrow.AddComponent<Renderer>();
-			arrow.AddComponent<ArrowState>();
-			arrow.AddComponent<ArrowControll>();
-			arrow.AddComponent<ArrowDirection>().enabled = false;
-			arrow.AddComponent<ArrowMoment>();
-			arrow.AddComponent<CollisionManager>()._arrowclone = Host.Prefab(StackKit.O("ArrowClone"));
-			gen.arrow = Host.Prefab(arrow);
-		});
+		Host.Build(() => ChallengeExample.Scene(apples, limit, consecutive));
 		Host.Step();
+		mStatus = GameStatus.instances;
+		mBar = Object.FindObjectOfType<PowerBar>();
 	}
 
 	static GameObject Apple() { return StackKit.Solid(StackKit.O("Apple", 0, 1.45f, 3, "Apple"), 0.5f, 0.5f, 0.5f); }
@@ -225,57 +154,25 @@ public class CareerStackTests : GameTest
 	GameStatusCarrer mStatus;
 	Transform mCam;
 
-	void Build(int apples = 1, int limit = 3)
+	void Build(int apples = 1, int limit = 3, params Vector3[] at)
 	{
-		Host.Build(() =>
-		{
-			var gc = StackKit.O("GameController");
-			gc.AddComponent<StartSequenceCall>();
-			gc.AddComponent<MyEVENTCllasic>();
-			var lc = gc.AddComponent<LevelCreationCllasic>();
-			gc.AddComponent<ArrowGenerationClassic>();
-			mStatus = gc.AddComponent<GameStatusCarrer>();
-			gc.AddComponent<RagDollAnimation>();
-			var dc = gc.AddComponent<Destroycall>();
-			var dap = gc.AddComponent<DestroyArrowparrent>();
-			var cam = StackKit.Cam(0, 4, -3);
-			cam.AddComponent<Rigidbody>().isKinematic = true;
-			mCam = dc.cam = cam.transform;
-			dap._destroycall = dc;
-			var look = dap._smoothLookAt = cam.AddComponent<SmoothLookAtCS>();
-			lc._gameLevels = new _levelsCall[2];
-			lc._gameLevels[1] = new _levelsCall { _levelPrefab = Host.Prefab(StackKit.O("Level")), _prefabCreationPoint = gc.transform, _applesToShoot = apples, _arrowlimit = limit };
-			StackKit.Solid(StackKit.O("Floor", 0, -0.5f, 0, "Boundry"), 100, 1, 100, false);
-			StackKit.Solid(StackKit.O("Player", 5, 3, 3, "Player"), 0.6f, 2, 0.6f);
-			// The arrow parent: a body with the hit scripts, its mesh and trail below.
-			var ap = StackKit.Solid(StackKit.O("ArrowParrent", 0, 3), 0.1f, 0.1f, 0.6f);
-			var mesh = StackKit.O("arrow", parent: ap.transform);
-			mesh.AddComponent<Renderer>();
-			ap.AddComponent<ArrowStateCla>();
-			var cm = ap.AddComponent<CollisionManagerCla>();
-			cm._arrow = mesh;
-			cm._arrowclone = Host.Prefab(StackKit.O("ArrowClone"));
-			var fps = ap.AddComponent<FPSControls>();
-			fps.arrow = ap;
-			fps.trail = mesh.AddComponent<TrailRenderer>();
-			fps.cam = cam.transform;
-			fps.smoothLookAt = look;
-			dap._arrowParrent = Host.Prefab(ap);
-		});
+		Host.Build(() => CareerExample.Scene(apples, limit, at));
 		Host.Step();
+		mStatus = GameStatusCarrer.instances;
+		mCam = Camera.main.transform;
 	}
 
 	static Transform Arrow() { return StackKit.T("ArrowParrent(Clone)"); }
 
-	// The shot: arrow and follow camera set flying.
-	Transform Launch(float vy, float vz)
+	static readonly Vector3 Ahead = new Vector3(0, 0, 4);
+
+	// The shot: a drag released on the target, through FPSControls.
+	static Transform Fire(Vector3 at, float drag = 100)
 	{
 		Transform a = Arrow();
-		foreach (var r in new[] { a.rigidbody, mCam.rigidbody }) { r.isKinematic = false; r.velocity = new Vector3(0, vy, vz); }
+		CareerExample.Shoot(at, drag);
 		return a;
 	}
-
-	static void Apple() { StackKit.Solid(StackKit.O("Apple", 0, 2.6f, 3, "Apple"), 0.6f, 0.6f, 0.6f); }
 
 	[Fact]
 	public void StartCreatesLevelAndFirstArrow()
@@ -288,13 +185,35 @@ public class CareerStackTests : GameTest
 	}
 
 	[Fact]
+	public void DragFiresOnceOnlyWhileHeldActiveAndGameActive()
+	{
+		Build();
+		Transform a = Arrow();
+		var state = a.GetComponent<ArrowStateCla>();
+		MyEVENTCllasic.instances.onCheckGameStatus(3);
+		Fire(Ahead);
+		MyEVENTCllasic.instances.onCheckGameStatus(2);
+		state._currentArrowState = ArrowStateCla.eCurrArrowState.IDLE;
+		Fire(Ahead);
+		Assert.True(a.rigidbody.isKinematic);
+		state._currentArrowState = ArrowStateCla.eCurrArrowState.ACTIVE;
+		Fire(Ahead);
+		Assert.InRange(a.rigidbody.velocity.magnitude, 15.5f, 16.5f);
+		Assert.Equal(a.rigidbody.velocity, mCam.rigidbody.velocity);
+		Assert.True(a.GetComponent<FPSControls>().trail.enabled);
+		Until(() => a.rigidbody.isKinematic);
+		Fire(Ahead);
+		Assert.True(a.rigidbody.isKinematic);
+	}
+
+	[Fact]
 	public void LandingFreezesThenNextArrowAfterHalfSecondAndCameraReturns()
 	{
 		Build();
 		Host.Run(0.6f);
 		var marked = StackKit.O("Marked").AddComponent<DestroyObject>().gameObject;
-		Transform a = Launch(2, 10);
-		while (a.position.y >= 2.04f) Host.Step();
+		Transform a = Fire(Ahead);
+		Until(() => a.position.y < 2.04f);
 		Host.Step();
 		Assert.True(a.rigidbody.isKinematic && mCam.rigidbody.isKinematic);
 		Assert.False(a.GetComponent<FPSControls>().trail.enabled);
@@ -314,7 +233,7 @@ public class CareerStackTests : GameTest
 	{
 		Build();
 		StackKit.Solid(StackKit.O("Wall", 0, 3, 6.5f, "Boundry"), 10, 6, 1, false);
-		Transform a = Launch(0, 20);
+		Transform a = Fire(new Vector3(0, 3, 6), 200);
 		var mesh = a.GetChild(0).GetComponent<Renderer>();
 		Host.Run(0.4f);
 		Assert.True(mCam.rigidbody.isKinematic);
@@ -327,9 +246,8 @@ public class CareerStackTests : GameTest
 	[Fact]
 	public void AppleHitCountsAndLastAppleCompletes()
 	{
-		Build();
-		Apple();
-		Launch(0, 10);
+		Build(1, 3, new Vector3(0, 2.6f, 3));
+		Fire(new Vector3(0, 2.6f, 3), 200);
 		Host.Run(0.4f);
 		Assert.Equal(0, mStatus._noOffApple);
 		Assert.False(StackKit.T("Apple").rigidbody.isKinematic);
@@ -344,7 +262,7 @@ public class CareerStackTests : GameTest
 		Build();
 		Transform player = StackKit.T("Player");
 		player.position = new Vector3(0, 2.6f, 3);
-		Transform a = Launch(0, 10);
+		Transform a = Fire(player.position, 200);
 		Host.Run(1f);
 		Assert.Equal(GameStatusCarrer.eGameStates.ISGAMEOVER, mStatus._currentGameStatus);
 		Assert.Same(player, a.parent);
@@ -359,7 +277,7 @@ public class CareerStackTests : GameTest
 		for (int i = 0; i < 2; i++)
 		{
 			Assert.Equal(GameStatusCarrer.eGameStates.ACTIVE, mStatus._currentGameStatus);
-			Launch(2, 10);
+			Fire(Ahead);
 			Host.Run(1.5f);
 		}
 		Assert.Equal(GameStatusCarrer.elevelCheck.LEVEL_NOT_COMPLETE, mStatus._levelCheckStatus);
