@@ -50,13 +50,10 @@ public static class CareerExample
 	// Press drag pixels left of where target shows on screen, drag to it and release there.
 	public static void Shoot(Vector3 target, float drag)
 	{
-		Camera c = Camera.main;
-		Vector3 d = c.transform.InverseTransformDirection(target - c.transform.position);
-		float f = Screen.height / 2f / Mathf.Tan(c.fieldOfView * Mathf.Deg2Rad / 2f);
-		float x = Screen.width / 2f + d.x / d.z * f, y = Screen.height / 2f + d.y / d.z * f;
-		Host.MouseDown(x - drag, y); Host.Step();
-		Host.MouseMove(x - drag / 2f, y); Host.Step();
-		Host.MouseUp(x, y); Host.Step();
+		Vector2 p = Scenes.ScreenPoint(target);
+		Host.MouseDown(p.x - drag, p.y); Host.Step();
+		Host.MouseMove(p.x - drag / 2f, p.y); Host.Step();
+		Host.MouseUp(p.x, p.y); Host.Step();
 	}
 
 	static readonly Vector3[] mApples = { new Vector3(-1.5f, 2.6f, 6), new Vector3(1.5f, 2.6f, 6) };

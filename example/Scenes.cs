@@ -409,8 +409,14 @@ public static class Scenes
 	{
 		float dz = target.z - Pivot.z, dy = target.y - Pivot.y, k = -Physics.gravity.y * dz * dz / (2f * speed * speed);
 		float tan = (dz - Mathf.Sqrt(dz * dz - 4f * k * (k + dy))) / (2f * k);
+		return ScreenPoint(new Vector3(0f, Pivot.y + (WallZ - Pivot.z) * tan, WallZ));
+	}
+
+	// Where a world point shows on screen through the main (perspective) camera.
+	public static Vector2 ScreenPoint(Vector3 world)
+	{
 		Camera c = Camera.main;
-		Vector3 d = new Vector3(0f, Pivot.y + (WallZ - Pivot.z) * tan, WallZ) - c.transform.position;
+		Vector3 d = c.transform.InverseTransformDirection(world - c.transform.position);
 		float f = Screen.height / 2f / Mathf.Tan(c.fieldOfView * Mathf.Deg2Rad / 2f);
 		return new Vector2(Screen.width / 2f + d.x / d.z * f, Screen.height / 2f + d.y / d.z * f);
 	}

@@ -89,6 +89,6 @@ public class SubArrowDragAndTargetManager : ArrowDragAndTarget
 		meArrowState = eArrowStates.IDLE;
 		enabled = false;
 		
-		GameObject.Find("/MainBody/MainCameraParent").GetComponent<CameraMovementManager>().OnReleaseArrow(mArrow, speed);
+		mFollowCamera.GetComponent<CameraMovementManager>().OnReleaseArrow(mArrow, speed);
 	}
 }
