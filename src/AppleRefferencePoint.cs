@@ -7,7 +7,7 @@ public class AppleRefferencePoint : MonoBehaviour
 	
 	public static void moveApple(GameObject o1, Vector3 startPostion, Vector3 endPostion, float time , _EaseType easeType = _EaseType.linear)
 	{
-		Animations.Move(o1,startPostion,endPostion,time,0,_EaseType.linear,0, false, false);
+		Animations.Move(o1,startPostion,endPostion,time,0,easeType,0, false, false);
 	}
 	
 	private void Start () 

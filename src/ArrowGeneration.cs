@@ -35,7 +35,7 @@ public class ArrowGeneration : MonoBehaviour {
 			// Resets the aim for each new arrow, with the same z of 270 that ArrowMoment keeps.
 			_characterMoment.eulerAngles = new Vector3(0,0,270);
 			
-			_arrowObject = Instantiate(arrow, _point.transform.localPosition, _point.transform.rotation) as GameObject;
+			_arrowObject = Instantiate(arrow, _point.transform.position, _point.transform.rotation) as GameObject;
 			mSgameStatus._totalGenerateArrow += 1;
 			onlyOne = true;
 		}

@@ -55,7 +55,8 @@ public class ArrowHandler : MonoBehaviour {
 		_specialEffectsManager = GameObject.Find("/GameManager/SpecialEffectsManager").GetComponent<SpecialEffectsManager>();
 
 		_challengeManager = (ChallengeManager)FindObjectOfType (typeof(ChallengeManager));
-		_challengeManager.ResetIsHitOnApple();
+		if(_challengeManager != null)
+			_challengeManager.ResetIsHitOnApple();
 
 		mtTransform = transform;
 

@@ -32,10 +32,10 @@ public class Camera_Move : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Each click moves on one stage. i starts at -1, so the first click goes to stage 0.
+		// Each click moves on one stage, up to the last. i starts at -1, so the first click goes to stage 0.
 		if(Input.GetMouseButtonDown(0))
 		{
-			i = i+1;
+			i = Mathf.Min(i+1, _stageBasedCameraPostion.Length - 1);
 			CamMove(i);
 			t = t/2;
 		}

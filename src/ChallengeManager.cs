@@ -157,14 +157,13 @@ public class ChallengeManager : MonoBehaviour {
 		//Assigning RayCastHit refrence to variable.
 		mHit = mHitReference;
 		
-		//New Arrow So Increment Usage.
-		miUsedWeopon++;
-		
 		//Checking Wheather Hit Object Is Target Or Not.
 		if(IsHitOnTarget(mHit.collider.tag))
 		{
 			// Checks run target, then character, then environment; the first matching list wins
-			// and ends the shot.
+			// and ends the shot. Each branch counts the arrow once; character and environment
+			// count it in AddUsedWeopons.
+			AddUsedWeopons();
 			OnTargetHit();
 			return;
 		}
@@ -172,8 +171,6 @@ public class ChallengeManager : MonoBehaviour {
 		//Checking Wheather Hit Object Is Charachter Or Not.
 		if(IsHitOnCharachter(mHit.collider.tag))
 		{
-			// Character hits count one arrow here and another in OnCharachterHit's AddUsedWeopons,
-			// so two arrows are used per such shot.
 			OnCharachterHit();
 			return;
 		}
@@ -181,7 +178,6 @@ public class ChallengeManager : MonoBehaviour {
 		//Checking Wheather Hit Object Is Enviroment Or Not.
 		if(IsHitOnEnviroment(mHit.collider.tag))
 		{	
-			// Environment hits also count twice: once above and once in AddUsedWeopons.
 			OnEnviromentHit();
 			return;
 		}
@@ -313,6 +309,12 @@ public class ChallengeManager : MonoBehaviour {
 						Debug.Log("Level Failed");
 					}
 				}
+				else if( miUsedWeopon == _weoponLimit )
+				{
+					// The last arrow hit a target but targets remain, so the level fails.
+					Debug.Log("Level Failed");
+					GameManager.instance.SetGameStatus(GameManager.eGameStatus.LEVEL_FAILED);
+				}
 					
 			}else if (miClearedTargets == _targetToClear && miUsedWeopon <= _weoponLimit)
 			{		
@@ -353,8 +355,7 @@ public class ChallengeManager : MonoBehaviour {
 			//if consecutive shots are failed in the end part some counts will be left for clearing.
 			if(miClearedTargets != _targetToClear)
 			{
-				// Reached once used arrows exceed the limit, for example after double-counted
-				// misses; any target left fails the level.
+				// Reached once used arrows exceed the limit; any target left fails the level.
 				Debug.Log("Level Failed");
 				GameManager.instance.SetGameStatus(GameManager.eGameStatus.LEVEL_FAILED);
 			}
@@ -410,8 +411,6 @@ public class ChallengeManager : MonoBehaviour {
 		//Final Last Weopon Is Used No Hit So Level Fail.
 		if(miUsedWeopon == _weoponLimit && miClearedTargets != _targetToClear)
 		{
-			// Counts reach the limit exactly only when the steps line up; with double counting, a
-			// limit can be skipped past, leaving this check false.
 			GameManager.instance.SetGameStatus(GameManager.eGameStatus.LEVEL_FAILED);
 		}
 		
@@ -441,7 +440,7 @@ public class ChallengeManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Also updates the arrows-left label; OnArrowHitSetGameStats increments without updating it.
+	/// Counts one arrow and updates the arrows-left label.
 	/// </summary>
 	public void AddUsedWeopons()
 	{

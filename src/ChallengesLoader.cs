@@ -128,7 +128,7 @@ public class ChallengesLoader : MonoBehaviour {
 			}
 			
 			// Exact Vector3 equality depends on MoveTowards landing on the target. In FPS view the
-			// camera never moves, so the stop position must equal the camera position.
+			// camera never moves, and UpdateStage sets the stop position to where it stands.
 			if(_mainCamera.position  == mCameraStopPosition)
 			{
 				//Assigning Pause Button To Screen Animation.
@@ -189,6 +189,9 @@ public class ChallengesLoader : MonoBehaviour {
 		
 		//Starting From First Level Of The Stage.
 		ResetLevelIndex();
+		
+		// In FPS view the camera stays where it is; side view sets its stop further on below.
+		mCameraStopPosition = _mainCamera.position;
 		
 		if ( IsIpod_Iphone() && mCurrentStageIndex > 0 )
 		{

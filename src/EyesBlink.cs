@@ -18,5 +18,6 @@ public class EyesBlink : MonoBehaviour {
 		float _Current = this.transform.localEulerAngles.z;
 		// Moves toward _closeAngle by at most _speed degrees per second.
 		_Current = Mathf.MoveTowards(_Current , _closeAngle , _speed * Time.deltaTime);
+		this.transform.localEulerAngles = new Vector3(this.transform.localEulerAngles.x, this.transform.localEulerAngles.y, _Current);
 	}
 }

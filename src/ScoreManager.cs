@@ -40,7 +40,7 @@ public class ScoreManager : MonoBehaviour
 	{
 		miScore += _scoreToAdd * mScoreMultiPlier;
 		
-		if(miScore == 5000)
+		if(miScore >= 50000 && miScore - _scoreToAdd * mScoreMultiPlier < 50000)
 		{
 			AcheivmentManager.instance.ReachedFiftyThousand();
 		}
@@ -51,6 +51,7 @@ public class ScoreManager : MonoBehaviour
 	
 	public void OnLevelCompleteSetLevelScore()
 	{
+		mlScore = miLevelScore;
 		miLevelScore = mlScore + 100;
 		PlayerPrefs.SetInt("SideViewLevelScore",mlScore + 100);
 		Debug.Log("On Level Complete:" + miLevelScore);

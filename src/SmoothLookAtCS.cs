@@ -14,7 +14,10 @@ public class SmoothLookAtCS : MonoBehaviour
     {
         if (target)
         {
-            transform.LookAt(target.transform);
+            if (smooth)
+                transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(target.transform.position - transform.position), Time.deltaTime * damping);
+            else
+                transform.LookAt(target.transform);
         }
 
     }

@@ -360,11 +360,11 @@ public class getMUIEvents : MonoBehaviour {
 					// buttonStartPosition, which is in world space.
 					Vector3 _touchPoint = muiCamera.ScreenToWorldPoint (Input.mousePosition);
 					// touchNum is the total count of active touches, not the index of this touch.
-					if ( joystickOnlyForwardBackward == true ) {
-						if ( touchNum == 1 ) {
+					if ( touchNum == 1 ) {
+						if ( joystickOnlyForwardBackward == true ) {
 							transform.position = new Vector3 ( transform.position.x, _touchPoint.y, transform.position.z );
 						}
-						else if ( touchNum == 1 ) {
+						else {
 							transform.position = new Vector3 ( _touchPoint.x, _touchPoint.y, transform.position.z);
 						}
 					}

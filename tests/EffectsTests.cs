@@ -191,9 +191,20 @@ public class EffectsTests : GameTest
 			new GameObject("ArrowParrent(Clone)").transform.position = new Vector3(0f, 5f, 0f);
 		});
 		cam.GetComponent<SmoothLookAtCS>().reset();
-		Host.Step();
+		Host.Run(2f);		// the look eases in
 		Near(new Vector3(0.6f, 0.8f, 0f), spine.forward);
 		Near(new Vector3(0f, 1f, 1f).normalized, cam.forward);
+	}
+
+	[Fact]
+	public void EyesTurnToTheirClosedAngleAtTheirSpeed()
+	{
+		Transform eyes = null;
+		Host.Build(() => { var e = new GameObject("Eyes").AddComponent<EyesBlink>(); e._speed = 60f; e._closeAngle = 20f; eyes = e.transform; });
+		Host.Run(0.25f);
+		Assert.Equal(15f, eyes.localEulerAngles.z, 0);
+		Host.Run(0.25f);
+		Assert.Equal(20f, eyes.localEulerAngles.z, 2);
 	}
 
 	[Fact]

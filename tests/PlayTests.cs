@@ -184,6 +184,18 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void ALevelBeforeTheLastSavesTheScoreItEarned()
+	{
+		Play(1, 0, 1);
+		ChallengeManager.instance._isLastLevel = false;
+		Fire(Apple(0).transform.position);
+		Until(() => Held() != null);
+		Fire(Apple(1).transform.position);
+		Until(() => Status() == GameManager.eGameStatus.LEVEL_FINISHED);
+		Assert.Equal(200, PlayerPrefs.GetInt("SideViewLevelScore"));
+	}
+
+	[Fact]
 	public void LastLevelOfTheLastStageShowsTheGameEndScreen()
 	{
 		Play(1, 4);
@@ -237,6 +249,37 @@ public class PlayTests : GameTest
 		Fire(Apple(1).transform.position);
 		Until(() => !Apple(1).activeSelf);
 		Assert.Equal("LevelFailedScreen", Scenes.ShownName());
+	}
+
+	// Hits reported to EventManager.OnArrowHit: each counts one arrow and shows it; the last one on an apple with apples left fails.
+	[Fact]
+	public void ReportedHitsCountOneArrowEachAndTheLastOnAnAppleWithApplesLeftFails()
+	{
+		Play(1, 0, 1);
+		ChallengeManager.instance._isConsecutiveBased = true;
+		Physics.Raycast(new Vector3(0f, 5f, 8f), -Vector3.up, out RaycastHit ground);
+		Physics.Raycast(Apple(0).transform.position + Vector3.up, -Vector3.up, out RaycastHit apple);
+		for (int left = 4; left > 0; left--)
+		{
+			EventManager.instance.OnArrowHit(ground, null);
+			Assert.Equal(left.ToString(), Stat("ArrowsLeft_Value").text);
+		}
+		EventManager.instance.OnArrowHit(apple, null);
+		Assert.Equal("0", Stat("ArrowsLeft_Value").text);
+		Assert.Equal(GameManager.eGameStatus.LEVEL_FAILED, Status());
+	}
+
+	[Fact]
+	public void AnArrowMadeWithNoLevelStillTakesPause()
+	{
+		Play(1);
+		Object.Destroy(ChallengeManager.instance.gameObject);
+		Object.Destroy(Held().gameObject);
+		Host.Step();
+		EventManager.instance.OnArrowCreation();
+		Host.Step();
+		var arrow = Held().GetComponent<ArrowHandler>();
+		Assert.Contains(EventManager.instance.OnGamePause.GetInvocationList(), d => d.Target == arrow);
 	}
 
 	[Fact]

@@ -361,6 +361,24 @@ public class StageFinishScreenTests : ScreenTest
 	}
 
 	[Fact]
+	public void NextStageInFirstPersonViewKeepsTheCameraAndPlaysTheNextStage()
+	{
+		Host.RegisterScene(1, () => { Scenes.Classic(); GameObject.Find("LevelManager").GetComponent<ChallengesLoader>().isSideView = false; });
+		PlayerPrefs.SetInt("FPSViewStage", 1);
+		Host.LoadScene(1);
+		Host.Run(0.5f);
+		Scenes.Tap("StartGameButton");
+		Host.Run(0.5f);
+		Vector3 cam = Camera.main.transform.position;
+		Win("StageFinishScreen");
+		Host.Run(0.3f);
+		Scenes.Tap("NextStage");
+		Host.Run(2f);
+		Assert.Equal(cam, Camera.main.transform.position);
+		Started("Level3_1(Clone)");
+	}
+
+	[Fact]
 	public void NextStageInStandardModeReloadsTheScene()
 	{
 		Play(1, 2);

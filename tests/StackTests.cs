@@ -316,5 +316,8 @@ public class TweenStackTests : GameTest
 			Host.Run(0.25f);
 			Assert.Equal(new Vector3(1 + 0.4f * i, 2, 3), cam.position);
 		}
+		for (int i = 2; i < 12; i++) { Host.MouseDown(10, 10); Host.Step(); }		// clicks past the last stage stay on it
+		Host.Run(0.5f);
+		Assert.Equal(1 + 0.4f * 9, cam.position.x, 3);
 	}
 }

@@ -20,5 +20,6 @@ namespace UnityEngine
 		public static float MoveTowards(float current, float target, float maxDelta) => Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
 		public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
 		public static float Sign(float f) => f >= 0f ? 1f : -1f;
+		public static int Min(int a, int b) => a < b ? a : b;
 	}
 }

@@ -59,6 +59,23 @@ namespace UnityEngine
 
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
+		// Spherical interpolation along the shorter arc, t clamped to [0,1].
+		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+		{
+			t = Mathf.Clamp(t, 0f, 1f);
+			float d = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
+			if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
+			float ka = 1f - t, kb = t;
+			if (d < 0.9995f)
+			{
+				float th = MathF.Acos(d), s = MathF.Sin(th);
+				ka = MathF.Sin(ka * th) / s; kb = MathF.Sin(kb * th) / s;
+			}
+			Quaternion q = new Quaternion(a.x * ka + b.x * kb, a.y * ka + b.y * kb, a.z * ka + b.z * kb, a.w * ka + b.w * kb);
+			float n = MathF.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
+			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+		}
+
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
 			a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z,
