@@ -364,11 +364,8 @@ public class StageFinishScreenTests : ScreenTest
 	public void NextStageInFirstPersonViewKeepsTheCameraAndPlaysTheNextStage()
 	{
 		Host.RegisterScene(1, () => { Scenes.Classic(); GameObject.Find("LevelManager").GetComponent<ChallengesLoader>().isSideView = false; });
-		PlayerPrefs.SetInt("FPSViewStage", 1);
-		Host.LoadScene(1);
-		Host.Run(0.5f);
-		Scenes.Tap("StartGameButton");
-		Host.Run(0.5f);
+		PlayerPrefs.SetInt("FPSViewStage", 1);		// the loader's key in this view
+		Play(1);
 		Vector3 cam = Camera.main.transform.position;
 		Win("StageFinishScreen");
 		Host.Run(0.3f);
