@@ -5,9 +5,9 @@ public class AppleRefferencePoint : MonoBehaviour
 	
 	public Transform[] _appleRefferencePoint;
 	
-	public static void moveApple(GameObject o1, Vector3 startPostion, Vector3 endPostion, float time , _EaseType easeType = _EaseType.linear)
+	public static void moveApple(GameObject obj, Vector3 startPostion, Vector3 endPostion, float time , _EaseType easeType = _EaseType.linear)
 	{
-		Animations.Move(o1,startPostion,endPostion,time,0,easeType,0, false, false);
+		Animations.Move(obj,startPostion,endPostion,time,0,easeType,0, false, false);
 	}
 	
 	private void Start () 

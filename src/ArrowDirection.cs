@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class ArrowDirection : MonoBehaviour
 {
-	private Vector3 mVarrowPrevDir;
+	private Vector3 mvArrowPrevPosition;
 	
 	void Start ()
 	{
-		mVarrowPrevDir = transform.position;
+		mvArrowPrevPosition = transform.position;
 	}
 	
 	void Update ()
 	{
-		if(mVarrowPrevDir != transform.position)
+		if(mvArrowPrevPosition != transform.position)
 		{
-			Vector3 currentDirVector = transform.position - mVarrowPrevDir;
+			Vector3 currentDirVector = transform.position - mvArrowPrevPosition;
 			transform.up = -currentDirVector;
-			mVarrowPrevDir = transform.position;
+			mvArrowPrevPosition = transform.position;
 		}
 	}
 }

@@ -227,52 +227,52 @@ public class ArrowHandler : MonoBehaviour {
 		return _minimumSpeed;
 	}
 
-	private bool IsHitOnTarget (string mHitObjectName)
+	private bool IsHitOnTarget (string mHitObjectTag)
 	{
-		bool mfDidHit = false;
+		bool mbDidHit = false;
 
 		for(int mCounter = 0; mCounter < _targetTagsToCheck.Length; mCounter ++)
 		{
-			if(mHitObjectName == _targetTagsToCheck[mCounter])
+			if(mHitObjectTag == _targetTagsToCheck[mCounter])
 			{
-				mfDidHit = true;
+				mbDidHit = true;
 				break;
 			}
 		}
 
-		return mfDidHit;
+		return mbDidHit;
 	}
 
-	private bool IsHitOnCharachter (string mHitObjectName)
+	private bool IsHitOnCharachter (string mHitObjectTag)
 	{
-		bool mfDidHit = false;
+		bool mbDidHit = false;
 		
 		for(int mCounter = 0; mCounter < _charachetrTagsToCheck.Length; mCounter ++)
 		{
-			if(mHitObjectName == _charachetrTagsToCheck[mCounter])
+			if(mHitObjectTag == _charachetrTagsToCheck[mCounter])
 			{
-				mfDidHit = true;
+				mbDidHit = true;
 				break;
 			}
 		}
 		
-		return mfDidHit;
+		return mbDidHit;
 	}
 
-	private bool IsHitOnEnviroment (string mHitObjectName)
+	private bool IsHitOnEnviroment (string mHitObjectTag)
 	{
-		bool mfDidHit = false;
+		bool mbDidHit = false;
 
 		for(int mCounter = 0; mCounter < _enviromentTagsToCheck.Length; mCounter ++)
 		{
-			if(mHitObjectName == _enviromentTagsToCheck[mCounter])
+			if(mHitObjectTag == _enviromentTagsToCheck[mCounter])
 			{
-				mfDidHit = true;
+				mbDidHit = true;
 				break;
 			}
 		}
 
-		return mfDidHit;
+		return mbDidHit;
 	}
 
 	/// <summary>

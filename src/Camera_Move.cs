@@ -10,12 +10,12 @@ public class Camera_Move : MonoBehaviour {
 	
 	Vector3 _targetpostion;
 	
-	int i;
+	int mStageIndex;
 	float t;
 	
 	// Use this for initialization
 	void Start () {
-		i = -1;
+		mStageIndex = -1;
 		t= 0.5f;
 		_targetpostion = transform.position;
 		
@@ -32,11 +32,11 @@ public class Camera_Move : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Each click moves on one stage, up to the last. i starts at -1, so the first click goes to stage 0.
+		// Each click moves on one stage, up to the last. The index starts at -1, so the first click goes to stage 0.
 		if(Input.GetMouseButtonDown(0))
 		{
-			i = Mathf.Min(i+1, _stageBasedCameraPostion.Length - 1);
-			CamMove(i);
+			mStageIndex = Mathf.Min(mStageIndex+1, _stageBasedCameraPostion.Length - 1);
+			CamMove(mStageIndex);
 			t = t/2;
 		}
 	}

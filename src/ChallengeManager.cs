@@ -185,18 +185,17 @@ public class ChallengeManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Linear scan; the parameter is compared against tags, not object names. An empty array always
-	/// returns false.
+	/// Linear scan; an empty array always returns false.
 	/// </summary>
-	private bool IsHitOnTarget( string mHitObjectName )
+	private bool IsHitOnTarget( string mHitObjectTag )
 	{
 		//Condition To check On Hit on target.
 		bool mbIsHitOnTarget = false;
 		
-		//Loop To find if hit object name exists.Incase in a set.
+		//Loop To find if hit object tag exists.Incase in a set.
 		for(int i = 0;i < _targetTagsToCheck.Length;i++)
 		{
-			if( mHitObjectName == _targetTagsToCheck[i])
+			if( mHitObjectTag == _targetTagsToCheck[i])
 			{
 				mbIsHitOnTarget = true;
 				break;
@@ -206,15 +205,15 @@ public class ChallengeManager : MonoBehaviour {
 		return mbIsHitOnTarget;
 	}
 	
-	private bool IsHitOnCharachter( string mHitObjectName )
+	private bool IsHitOnCharachter( string mHitObjectTag )
 	{
 		//Condition To check On Hit on charachter.
 		bool mbIsHitOnCharachter = false;
 		
-		//Loop To find if hit object name exists.Incase in a set.
+		//Loop To find if hit object tag exists.Incase in a set.
 		for(int i = 0;i < _charachetrTagsToCheck.Length;i++)
 		{
-			if( mHitObjectName == _charachetrTagsToCheck[i] ) 
+			if( mHitObjectTag == _charachetrTagsToCheck[i] ) 
 			{
 				mbIsHitOnCharachter = true;
 				break;
@@ -224,15 +223,15 @@ public class ChallengeManager : MonoBehaviour {
 		return mbIsHitOnCharachter;
 	}
 	
-		private bool IsHitOnEnviroment( string mHitObjectName )
+		private bool IsHitOnEnviroment( string mHitObjectTag )
 	{
 		//Condition To check On Hit on enviroment.
 		bool mbIsHitOnEnviroment = false;
 		
-		//Loop To find if hit object name exists.Incase in a set.
+		//Loop To find if hit object tag exists.Incase in a set.
 		for(int i = 0;i < _enviromentTagsToCheck.Length;i++)
 		{
-			if( mHitObjectName == _enviromentTagsToCheck[i] ) 
+			if( mHitObjectTag == _enviromentTagsToCheck[i] ) 
 			{
 				mbIsHitOnEnviroment = true;
 				break;

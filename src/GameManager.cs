@@ -142,8 +142,8 @@ public class GameManager : MonoBehaviour
 		return mReLoadScene;
 	}
 	
-	public void SetReLoadScene(bool mbIs)
+	public void SetReLoadScene(bool mbIsReLoadScene)
 	{
-		mReLoadScene = mbIs;
+		mReLoadScene = mbIsReLoadScene;
 	}
 }

@@ -4,7 +4,7 @@ public class HoriZontalSlider : MonoBehaviour
 {
 	public GameObject _Filler;//filler object
 	public GameObject _Thumb;//Thumb obj
-	GameObject oggg;
+	GameObject mFiller;
 	Texture2D mTex;//texutre for the filler cube
 	RaycastHit mHit;
 	Ray mray;
@@ -12,18 +12,18 @@ public class HoriZontalSlider : MonoBehaviour
 	Color[] colors;//to set all of the filler colors
 	bool mThumbisSelected;
 	GameObject mThumb;//to get the thumb gameobject
-	float mMaxDifference;
+	float mMaxPosOnX;
 	float mInitialPosOnX;
 	// Use this for initialization
 	void Start () 
 	{
 		// The thumb's starting x is kept as the slider's zero point.
 		mInitialPosOnX = this.transform.position.x;//getting the initial position of the parent of the thumb
-		mMaxDifference = this.transform.position.x + 4f;//getting the max position
-		oggg = Instantiate (_Filler)as GameObject;//Instantiate the Filler 
+		mMaxPosOnX = this.transform.position.x + 4f;//getting the max position
+		mFiller = Instantiate (_Filler)as GameObject;//Instantiate the Filler 
 		// Pixel edits go to this copy, not to the texture the filler prefab refers to.
-		mTex = Instantiate (oggg.renderer.material.mainTexture) as Texture2D;//instantiate and set the texture to the filler
-		oggg.renderer.material.mainTexture = mTex;//setting the texture to the filler
+		mTex = Instantiate (mFiller.renderer.material.mainTexture) as Texture2D;//instantiate and set the texture to the filler
+		mFiller.renderer.material.mainTexture = mTex;//setting the texture to the filler
 		// Original pixels are kept so they can be painted back as the thumb moves.
 		InitialColor = mTex.GetPixels ();//store all of the colors of the filler
 		// SetPixels with a full array needs the texture to be exactly 66 by 67 pixels.
@@ -56,8 +56,8 @@ public class HoriZontalSlider : MonoBehaviour
 			{
 				Vector3 mVec = Camera.main.ScreenToWorldPoint (Input.mousePosition);//getting the world position of the mouse
 				// Only x follows the mouse, keeping the thumb on its track.
-				mThumb.transform.position = new Vector3(Mathf.Clamp(mVec.x, mInitialPosOnX, mMaxDifference),mThumb.transform.position.y,mThumb.transform.position.z);//setting x axix of the thumb only, on the track
-				float mposPer = (mThumb.transform.position.x - mInitialPosOnX)/(mMaxDifference - mInitialPosOnX);//getting the position df the thumb for the change os slider
+				mThumb.transform.position = new Vector3(Mathf.Clamp(mVec.x, mInitialPosOnX, mMaxPosOnX),mThumb.transform.position.y,mThumb.transform.position.z);//setting x axix of the thumb only, on the track
+				float mposPer = (mThumb.transform.position.x - mInitialPosOnX)/(mMaxPosOnX - mInitialPosOnX);//getting the position df the thumb for the change os slider
 				Debug.Log(mposPer);
 				// Revealed width is 66 times mposPer, truncated; at 0.5 that is 33 columns.
 				for(int i = 0; i < 66*67; i++)//the art's own columns left of the thumb, clear right of it

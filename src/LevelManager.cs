@@ -59,9 +59,9 @@ public class LevelManager : MonoBehaviour
 		createLevel (9, 3);
 	}
 
-	public void createLevel (int stage, int noOffLevel)
+	public void createLevel (int stage, int level)
 	{
-		targetCreate (stage, noOffLevel);
+		targetCreate (stage, level);
 	}
 
 	public void targetCreate (int stage, int level)

@@ -23,15 +23,15 @@ public class ProjectileVelocity : MonoBehaviour
 		objectToMove.Rotate (-angle, 0, 0);
 		float angleR = 2 * angle;
 		float distances = Vector3.Distance (targetPoint, objectToMove.position);
-		float angle1 = Mathf.Cos (vAngle * Mathf.Deg2Rad);
-		angle1 *= angle1;
+		float cosSquared = Mathf.Cos (vAngle * Mathf.Deg2Rad);
+		cosSquared *= cosSquared;
 		
 		//  both target above and beloq overing angle area all need to be  rolushate as per formula
 		if (targetPoint.y > objectToMove.position.y) {
 			float nr1 = angleR - vAngle;
 			float dr1 = Mathf.Sin (nr1 * Mathf.Deg2Rad);
 			float d2 = Mathf.Sin (vAngle * Mathf.Deg2Rad);
-			float nr = distances * Mathf.Abs (Physics.gravity.y) * angle1;
+			float nr = distances * Mathf.Abs (Physics.gravity.y) * cosSquared;
 			float dr = dr1 - d2;
 			// Abs keeps Sqrt away from a negative argument.
 			float vSpeed = Mathf.Sqrt (Mathf.Abs (nr / dr));
@@ -42,7 +42,7 @@ public class ProjectileVelocity : MonoBehaviour
         float an1 = angleR + vAngle;
         float dr11 = Mathf.Sin(an1 * Mathf.Deg2Rad);
         float d21 = Mathf.Sin(vAngle * Mathf.Deg2Rad);
-        float n1 = distances * Mathf.Abs(Physics.gravity.y) * angle1;
+        float n1 = distances * Mathf.Abs(Physics.gravity.y) * cosSquared;
         float d11 = dr11 + d21;
         float vspeed = Mathf.Sqrt(Mathf.Abs(n1 / d11));
         return vspeed;

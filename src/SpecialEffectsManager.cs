@@ -40,8 +40,8 @@ public class SpecialEffectsManager : MonoBehaviour
 			mBody.isKinematic = false;
 		}
 		
-		float miTempDir = Random.Range(10,15);
-		mHit.collider.rigidbody.velocity = Vector3.forward * miTempDir;
+		float mfPushSpeed = Random.Range(10,15);
+		mHit.collider.rigidbody.velocity = Vector3.forward * mfPushSpeed;
 		
 		//particles
 		GameObject myParticles = (GameObject)Instantiate(_bloodParticles,mHit.point,_bloodParticles.transform.rotation);

@@ -6,8 +6,8 @@ public class StageFinishScreen : GUIItemsManager
 	public GUIText _scoreText;
 	public GUIText _bestScoreText;
 	
-	private ScoreManager mbScoreManager;
-	private ChallengesLoader mbChallengeLoader;
+	private ScoreManager mScoreManager;
+	private ChallengesLoader mChallengeLoader;
 	
 	public AudioClip _winSoundClip;
 	
@@ -35,21 +35,21 @@ public class StageFinishScreen : GUIItemsManager
 	void Start ()
 	{
 		Init();
-		mbChallengeLoader = GameObject.Find("/GameManager/LevelManager").GetComponent<ChallengesLoader>();
-		mbScoreManager = GameObject.Find("GameManager").GetComponent<ScoreManager>();
+		mChallengeLoader = GameObject.Find("/GameManager/LevelManager").GetComponent<ChallengesLoader>();
+		mScoreManager = GameObject.Find("GameManager").GetComponent<ScoreManager>();
 		mSpecialEffectsManager = GameObject.Find("/GameManager/SpecialEffectsManager").GetComponent<SpecialEffectsManager>();
-		int miScore = mbScoreManager.GetGameScore();
-		int bestScore = mbScoreManager.GetBestScore();
+		int score = mScoreManager.GetGameScore();
+		int bestScore = mScoreManager.GetBestScore();
 		
-		if(miScore != bestScore)
+		if(score != bestScore)
 		{
-			if(miScore < bestScore)
+			if(score < bestScore)
 			{
 				_newHighScoreLogo.SetActive(false);	
 			}	
 		}
 		
-		_scoreText.text = miScore.ToString();
+		_scoreText.text = score.ToString();
 		_bestScoreText.text = bestScore.ToString();
 		mLoadTime = Time.time;
 		
@@ -108,10 +108,10 @@ public class StageFinishScreen : GUIItemsManager
 				{
 					
 					_screenManager.LoadScreen("TransparentScreen");
-					mbChallengeLoader.UpdateStage();
-					mbChallengeLoader.DestroyCurrentLevel();
-					mbScoreManager.ResetLevelScore();
-					mbScoreManager.RestartStage();
+					mChallengeLoader.UpdateStage();
+					mChallengeLoader.DestroyCurrentLevel();
+					mScoreManager.ResetLevelScore();
+					mScoreManager.RestartStage();
 					
 					if(Application.loadedLevel == 1)
 					{
@@ -131,10 +131,10 @@ public class StageFinishScreen : GUIItemsManager
 				else if(item.name == "Restart")
 				{
 					AudioSource.PlayClipAtPoint(_buttonPressClip, Vector3.zero);
-					mbScoreManager.ResetScore();
-					mbScoreManager.ResetLevelScore();
-					mbChallengeLoader.ResetStageIndex();
-					mbChallengeLoader.ResetLevelIndex();
+					mScoreManager.ResetScore();
+					mScoreManager.ResetLevelScore();
+					mChallengeLoader.ResetStageIndex();
+					mChallengeLoader.ResetLevelIndex();
 					GameManager.instance.SetReLoadScene(true);
 			
 					_screenManager.LoadScreen("LoadingScreen");
@@ -160,15 +160,15 @@ public class StageFinishScreen : GUIItemsManager
 				else if(item.name == "Menu")
 				{
 					AudioSource.PlayClipAtPoint(_buttonPressClip, Vector3.zero);
-					mbChallengeLoader.ResetStageIndex();
-					mbChallengeLoader.ResetLevelIndex();
-					mbScoreManager.ResetScore();
-					mbScoreManager.ResetLevelScore();
+					mChallengeLoader.ResetStageIndex();
+					mChallengeLoader.ResetLevelIndex();
+					mScoreManager.ResetScore();
+					mScoreManager.ResetLevelScore();
 					GameManager.instance.SetReLoadScene(false);
 					
 					_screenManager.LoadScreen("LoadingScreen");
 					_loadingScreen.enabled = true;
-					mbScoreManager.RestartStage();
+					mScoreManager.RestartStage();
 					
 					mExitState = true;
 					ResetCloudOffSet();
@@ -180,7 +180,7 @@ public class StageFinishScreen : GUIItemsManager
 					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.MoreGames,string.Empty,null);	
 				}else if(item.name == "ShareScoreButton")
 				{
-					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.ShareScore,mbScoreManager.GetGameScore()+string.Empty,null);
+					ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.ShareScore,mScoreManager.GetGameScore()+string.Empty,null);
 				}
 			}
 		}
