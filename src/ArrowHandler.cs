@@ -102,8 +102,7 @@ public class ArrowHandler : MonoBehaviour {
 					// Stopped once here, so a release during the fade is still followed.
 					if(Application.loadedLevel == 2)
 					{
-						CameraMovementManager _mCameraMovement = GameObject.Find ("/MainBody/MainCameraParent").GetComponent<CameraMovementManager> ();
-						_mCameraMovement.StopCamera();
+						GameObject.Find ("/MainBody/MainCameraParent").GetComponent<CameraMovementManager> ().StopCamera();
 					}
 				}
 				else if(IsHitOnCharachter(mHit.collider.tag) && appleHit == false)

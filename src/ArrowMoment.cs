@@ -55,7 +55,7 @@ public class ArrowMoment : MonoBehaviour {
 		
 		// After release the rigidbody is no longer kinematic, so later touches are ignored for
 		// this arrow.
-		if(mSgameStatus._currentGameStatus == GameStatus.EGameStates.ACTIVE && rigidbody.isKinematic == true && (int)mSArrowState._currentArrowState == (int)ArrowState.ECurrArrowState.ACTIVE)
+		if(mSgameStatus._currentGameStatus == GameStatus.EGameStates.ACTIVE && rigidbody.isKinematic == true && mSArrowState._currentArrowState == ArrowState.ECurrArrowState.ACTIVE)
 		{
 			if(InputCont.instances.isTouchBegan())
 			{
@@ -73,7 +73,7 @@ public class ArrowMoment : MonoBehaviour {
 					// are then forced so y stays 0 and z stays 270.
 					if(Mathf.Abs(InputCont.instances.deltaXAndDeltaY ().y ) > Mathf.Abs(InputCont.instances.deltaXAndDeltaY ().x ))
 					{
-						mSarrowControll._characterMoment.LookAt( new Vector3(hit.point.x, hit.point.y,hit.point.z));
+						mSarrowControll._characterMoment.LookAt(hit.point);
 						mSarrowControll._characterMoment.localEulerAngles = new Vector3(mSarrowControll._characterMoment.localEulerAngles.x, 0, 270);
 					}
 				}

@@ -113,11 +113,6 @@ public class CollisionManagerCla : MonoBehaviour {
 			mSFPSControll.smoothLookAt.smooth = false;
 			
 			MyEVENTCllasic.instances.onCheckGameStatus -= gameObject.GetComponent<ArrowStateCla>().ChangeStates;
-			mSFPSControll.hitTime = Time.time;
-			mSFPSControll.trail.enabled = false;
-			mSFPSControll.arrow.rigidbody.isKinematic = true;
-			mSFPSControll.cam.rigidbody.isKinematic = true;
-			mSFPSControll.smoothLookAt.smooth = false;
 			// The arrow is parented to the person hit so it moves with them. Code 4 then ends the
 			// game.
 			mSFPSControll.arrow.transform.parent = hitedObject.collider.transform;

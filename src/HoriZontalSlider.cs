@@ -78,8 +78,7 @@ public class HoriZontalSlider : MonoBehaviour
 		Vector2 mTempTouchPos;
 		mTempTouchPos.x = (hit.point.x - hit.collider.bounds.min.x)/hit.collider.bounds.size.x;
 		mTempTouchPos.y = (hit.point.y - hit.collider.bounds.min.y)/hit.collider.bounds.size.y;
-		TouchPosition = mTempTouchPos;
-		return TouchPosition;
+		return mTempTouchPos;
 	}
 	/// <summary>
 	/// Clears a (2*BrushWidth+1) by (2*BrushHeight+1) block centred on isPos; width 2 clears 5

@@ -167,8 +167,6 @@ public class LevelCompletionScreen : GUIItemsManager
 		{
 			AudioSource.PlayClipAtPoint(_buttonPressClip,Vector3.zero);
 
-			mChallengeLoader.ResetLevelIndex();
-
 			mScoreManager.ResetScore();
 			mScoreManager.ResetLevelScore();
 			mChallengeLoader.ResetStageIndex();
@@ -269,8 +267,7 @@ public class LevelCompletionScreen : GUIItemsManager
 		// Only scene 1 resets the clouds; the path lookup throws if that object is missing.
 		if(Application.loadedLevel == 1)
 		{
-			OffSetManager mManager = GameObject.Find("/terrain Mesh 1/Clouds").GetComponent<OffSetManager>();
-			mManager.InitOffSet();
+			GameObject.Find("/terrain Mesh 1/Clouds").GetComponent<OffSetManager>().InitOffSet();
 		}
 	}
 }

@@ -102,8 +102,7 @@ public class LevelFailedScreen : GUIItemsManager
 			ExternalInterfaceHandler.Instance.SendRequest(eEXTERNAL_REQ_TYPE.RateApplication, string.Empty , OnRateAppComplete);
 		}
 		
-		int totalCoins = PlayerPrefs.GetInt("AS3D_Coins");
-		_totalCoinsText.text = totalCoins.ToString();	
+		_totalCoinsText.text = PlayerPrefs.GetInt("AS3D_Coins").ToString();	
 		
 		// Buttons stay hidden for mfTimeDelay seconds after the screen opens; with the default
 		// 0.5, taps in the first half second find nothing to hit.
@@ -302,8 +301,7 @@ public class LevelFailedScreen : GUIItemsManager
 	{
 		if(Application.loadedLevel == 1)
 		{
-			OffSetManager offSetManager = GameObject.Find("/terrain Mesh 1/Clouds").GetComponent<OffSetManager>();
-			offSetManager.InitOffSet();
+			GameObject.Find("/terrain Mesh 1/Clouds").GetComponent<OffSetManager>().InitOffSet();
 		}
 	}
 	

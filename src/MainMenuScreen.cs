@@ -65,7 +65,6 @@ public class MainMenuScreen : GUIItemsManager
 		}
 	
 		mSecondryCamera = GameObject.Find("SecondryCamera").camera;
-		mStageScore = "SideStageScore";
 		mStageScore = "FPSStageScore";
 		
 		_resetLevelUseTimes = PlayerPrefs.GetInt("AP_ResetLevel");
@@ -73,8 +72,6 @@ public class MainMenuScreen : GUIItemsManager
 		// Both view-stage counters are cleared each time the menu opens.
 		PlayerPrefs.SetInt("SideViewStage",0);
 		PlayerPrefs.SetInt("FPSViewStage",0);
-		
-		int coins = PlayerPrefs.GetInt("AS3D_Coins");
 		
 	}
 

@@ -34,8 +34,7 @@ public class ProjectileVelocity : MonoBehaviour
 			float nr = distances * Mathf.Abs (Physics.gravity.y) * cosSquared;
 			float dr = dr1 - d2;
 			// Abs keeps Sqrt away from a negative argument.
-			float vSpeed = Mathf.Sqrt (Mathf.Abs (nr / dr));
-			return vSpeed;
+			return Mathf.Sqrt (Mathf.Abs (nr / dr));
         }
         // Targets at or below launch height take this branch, with the elevation added instead of
         // subtracted.
@@ -44,8 +43,7 @@ public class ProjectileVelocity : MonoBehaviour
         float d21 = Mathf.Sin(vAngle * Mathf.Deg2Rad);
         float n1 = distances * Mathf.Abs(Physics.gravity.y) * cosSquared;
         float d11 = dr11 + d21;
-        float vspeed = Mathf.Sqrt(Mathf.Abs(n1 / d11));
-        return vspeed;
+        return Mathf.Sqrt(Mathf.Abs(n1 / d11));
 
     }
 }

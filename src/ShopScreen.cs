@@ -15,8 +15,7 @@ public class ShopScreen : GUIItemsManager
 	void Start ()
 	{
 		Init ();
-		int m_Coins = PlayerPrefs.GetInt("AS3D_Coins");
-		_totalCoinsText.text = m_Coins.ToString();
+		_totalCoinsText.text = PlayerPrefs.GetInt("AS3D_Coins").ToString();
 	}
 		
 	void Update()

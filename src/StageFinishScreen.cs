@@ -195,8 +195,7 @@ public class StageFinishScreen : GUIItemsManager
 	{
 		if(Application.loadedLevel == 1)
 		{
-			OffSetManager offSetData = GameObject.Find("/terrain Mesh 1/Clouds").GetComponent<OffSetManager>();
-			offSetData.InitOffSet();
+			GameObject.Find("/terrain Mesh 1/Clouds").GetComponent<OffSetManager>().InitOffSet();
 		}
 	}
 }
