@@ -253,14 +253,13 @@ public class ArrowDragAndTarget : MonoBehaviour {
 					// capped by sensitivity per second.
 					if(_inputHandler.deltaXAndDeltaY().x > 0)
 					{
-						// Pull bar shown only in scene 1.
 						_stringPoint.position = Vector3.MoveTowards(_stringPoint.position,_stringMaxPullPoint.position,_pullBackSenstivity * Time.deltaTime);
 					}else if(_inputHandler.deltaXAndDeltaY().x < 0)
 					{
 						_stringPoint.position = Vector3.MoveTowards(_stringPoint.position,_stringInitialPoint.position,_pullBackSenstivity * Time.deltaTime);
 					}
 					
-					//Force Bar Code.
+					//Force Bar Code, shown only in scene 1.
 					if(Application.loadedLevel == 1)
 					{
 						// Distance is measured to the max point, so 0 means full pull and gives
@@ -328,8 +327,6 @@ public class ArrowDragAndTarget : MonoBehaviour {
 						// Disables itself; ArrowGenerationManager re-enables it with the next
 						// arrow.
 						meArrowState = eArrowStates.IDLE;
-						// A new arrow replaces the old one; the handler must exist on it or
-						// release is skipped.
 						this.enabled = false;
 					}
 				}
