@@ -1,4 +1,4 @@
-// The menu and the screens (issue 5), played in the example's scenes: taps on items, Escape as the back key.
+// The menu and the screens, played in the example's scenes: taps on items, Escape as the back key.
 using System.Linq;
 using UnityEngine;
 using Xunit;
